@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Builds everything (the native stand-ins and the solution) and runs all tests under Mono.
+set -e
+cd "$(dirname "$0")"
+bash build.sh
+if [ -z "$DISPLAY" ]; then
+  Xvfb :97 -screen 0 1280x1024x24 >/dev/null 2>&1 &
+  trap "kill $! 2>/dev/null" EXIT
+  export DISPLAY=:97
+  sleep 1
+fi
+dotnet test TabletTools.slnx --no-build "$@"
