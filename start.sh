@@ -1,0 +1,11 @@
+#!/usr/bin/env bash
+# Starts one program of the suite, out/NAME/NAME.exe, under Mono with the stand-ins of stubs/:
+# the native ones through LD_LIBRARY_PATH, their state in STUBS_STATE (default ./stubs-state).
+# Usage: ./start.sh NAME [arguments]
+here=$(cd "$(dirname "$0")" && pwd)
+export LD_LIBRARY_PATH="$here/out/native${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
+export STUBS_STATE="${STUBS_STATE:-$PWD/stubs-state}"
+export MONO_IOMAP=all
+name=$1
+shift
+exec mono "$here/out/$name/$name.exe" "$@"
