@@ -1,6 +1,8 @@
 #!/usr/bin/env bash
 # Starts one program of the suite, out/NAME/NAME.exe, under Mono with the stand-ins of stubs/:
 # the native ones through LD_LIBRARY_PATH, their state in STUBS_STATE (default ./stubs-state).
+# A service (PWSTouchService) runs in the background under mono-service, its lock file
+# STUBS_STATE/NAME.lock holding its process id; `kill $(cat STUBS_STATE/NAME.lock)` stops it.
 # Usage: ./start.sh NAME [arguments]
 here=$(cd "$(dirname "$0")" && pwd)
 export LD_LIBRARY_PATH="$here/out/native${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
@@ -8,4 +10,8 @@ export STUBS_STATE="${STUBS_STATE:-$PWD/stubs-state}"
 export MONO_IOMAP=all
 name=$1
 shift
+if [ "$name" = PWSTouchService ]; then
+  mkdir -p "$STUBS_STATE"
+  exec mono-service -l:"$STUBS_STATE/$name.lock" "$here/out/$name/$name.exe" "$@"
+fi
 exec mono "$here/out/$name/$name.exe" "$@"
