@@ -9,4 +9,6 @@ if [ -z "$DISPLAY" ]; then
   export DISPLAY=:97
   sleep 1
 fi
+# The in-process tests reach the native stand-ins and backslashed paths as start.sh does.
+export LD_LIBRARY_PATH="$PWD/out/native${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" MONO_IOMAP=all
 dotnet test TabletTools.slnx --no-build "$@"

@@ -45,29 +45,41 @@ namespace Tests
         [Fact]
         public void AMenuButtonSelection()
         {
-            var tile = new AMenuButton.MenuButton();
-            SelectionShowsItsImageAndColour(tile, b => tile.ButtonSelected = b);
+            Ui.Run(() =>
+            {
+                var tile = new AMenuButton.MenuButton();
+                SelectionShowsItsImageAndColour(tile, b => tile.ButtonSelected = b);
+            });
         }
 
         [Fact]
         public void AMenuButtonClick()
         {
-            var tile = new AMenuButton.MenuButton();
-            EveryPartClickRaisesOneButtonClickFromTheTile(tile, h => tile.ButtonClick += h);
+            Ui.Run(() =>
+            {
+                var tile = new AMenuButton.MenuButton();
+                EveryPartClickRaisesOneButtonClickFromTheTile(tile, h => tile.ButtonClick += h);
+            });
         }
 
         [Fact]
         public void AdvMenuButtonSelection()
         {
-            var tile = new AdvMenuButton.MenuButton();
-            SelectionShowsItsImageAndColour(tile, tile.SelectButton);
+            Ui.Run(() =>
+            {
+                var tile = new AdvMenuButton.MenuButton();
+                SelectionShowsItsImageAndColour(tile, tile.SelectButton);
+            });
         }
 
         [Fact]
         public void AdvMenuButtonClick()
         {
-            var tile = new AdvMenuButton.MenuButton();
-            EveryPartClickRaisesOneButtonClickFromTheTile(tile, h => tile.ButtonClick += h);
+            Ui.Run(() =>
+            {
+                var tile = new AdvMenuButton.MenuButton();
+                EveryPartClickRaisesOneButtonClickFromTheTile(tile, h => tile.ButtonClick += h);
+            });
         }
     }
 }

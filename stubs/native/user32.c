@@ -1,0 +1,72 @@
+/* Stand-in for the user32.dll functions the suite calls. A WH_KEYBOARD_LL hook reads key events
+   appended to STUBS_STATE/keyboard, lines "<vk> down" or "<vk> up" (decimal virtual-key codes),
+   from the end of the file at the time the hook is set, and calls the hook procedure with
+   HC_ACTION, WM_KEYDOWN/WM_KEYUP and a KBDLLHOOKSTRUCT from a thread of its own. */
+#include <stdint.h>
+#include <pthread.h>
+#include <time.h>
+#include "state.h"
+
+#define WH_KEYBOARD_LL 13
+#define WM_KEYDOWN 0x100
+#define WM_KEYUP 0x101
+
+typedef struct { uint32_t vkCode, scanCode, flags, time; uintptr_t dwExtraInfo; } KBDLLHOOKSTRUCT;
+typedef intptr_t (*HOOKPROC)(int code, uintptr_t wParam, KBDLLHOOKSTRUCT *lParam);
+
+typedef struct { HOOKPROC proc; volatile int active; long offset; } Hook;
+
+static void *hook_thread(void *arg)
+{
+    Hook *h = arg;
+    char path[1024], line[256];
+    state_file("keyboard", path, sizeof path);
+    while (h->active) {
+        FILE *f = fopen(path, "r");
+        if (f) {
+            fseek(f, 0, SEEK_END);
+            if (ftell(f) < h->offset) h->offset = 0;
+            fseek(f, h->offset, SEEK_SET);
+            while (h->active && fgets(line, sizeof line, f)) {
+                if (!strchr(line, '\n')) break;
+                h->offset = ftell(f);
+                unsigned vk;
+                char dir[8];
+                if (sscanf(line, "%u %7s", &vk, dir) != 2) continue;
+                KBDLLHOOKSTRUCT k = { vk, 0, strcmp(dir, "up") == 0 ? 0x80 : 0, (uint32_t)time(NULL), 0 };
+                h->proc(0, strcmp(dir, "up") == 0 ? WM_KEYUP : WM_KEYDOWN, &k);
+            }
+            fclose(f);
+        }
+        struct timespec ts = { 0, 20 * 1000 * 1000 };
+        nanosleep(&ts, NULL);
+    }
+    return NULL;
+}
+
+void *SetWindowsHookEx(int idHook, HOOKPROC proc, void *hMod, unsigned threadId)
+{
+    if (idHook != WH_KEYBOARD_LL || !proc) return NULL;
+    char path[1024];
+    Hook *h = calloc(1, sizeof *h);
+    h->proc = proc;
+    h->active = 1;
+    state_file("keyboard", path, sizeof path);
+    FILE *f = fopen(path, "r");
+    if (f) { fseek(f, 0, SEEK_END); h->offset = ftell(f); fclose(f); }
+    pthread_t t;
+    pthread_create(&t, NULL, hook_thread, h);
+    pthread_detach(t);
+    return h;
+}
+
+/* The hook stops reading; its record is kept, as its thread may still be finishing a call. */
+int UnhookWindowsHookEx(void *hook)
+{
+    if (hook) ((Hook *)hook)->active = 0;
+    return hook != NULL;
+}
+
+intptr_t CallNextHookEx(void *hook, int code, uintptr_t wParam, void *lParam) { return 0; }
+
+int SetWindowPos(void *hwnd, void *after, int x, int y, int cx, int cy, unsigned flags) { return 1; }

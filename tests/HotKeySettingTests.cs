@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using F1_F5_HotKeyModeSetting;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The hot key setting program (005): its Form1 as Program creates it.</summary>
+    public class HotKeySettingTests : IDisposable
+    {
+        const string Root = @"SOFTWARE\Advantech\ConfigTool";
+        const string FrontKeys = Root + @"\FrontKeys";
+        readonly Sandbox box = new Sandbox();
+        Form1 form;
+
+        public HotKeySettingTests()
+        {
+            Environment.SetEnvironmentVariable("STUBS_STATE", box.State);
+            Registry.CurrentUser.DeleteSubKeyTree(Root, false);
+        }
+
+        public void Dispose() { if (form != null) Ui.Close(form); }
+
+        static string Read(string key, string name)
+        {
+            using (RegistryKey k = Registry.CurrentUser.OpenSubKey(key))
+                return k == null ? null : Convert.ToString(k.GetValue(name));
+        }
+
+        void Open() { form = Ui.Show(() => new Form1()); }
+
+        void Select(int fkey) { Ui.Click(Ui.Control<Control>(form, "menuBtnF" + fkey)); }
+
+        [Fact]
+        public void SavingAProgramKeyWritesTheRegistry()
+        {
+            string program = Path.Combine(box.Dir, "tool.exe");
+            File.WriteAllText(program, "");
+            Open();
+            Select(2);
+            Ui.Do(form, () => Ui.Control<RadioButton>(form, "radioButtonProgram").Checked = true);
+            Assert.True(Ui.Get(form, () => Ui.Control<Button>(form, "buttonOpenFile").Enabled));
+            Assert.False(Ui.Get(form, () => Ui.Control<Button>(form, "buttonChangeKey").Enabled));
+            // "..." opens the file dialog; the path is typed into it as a user would.
+            form.BeginInvoke(new Action(() => Ui.Control<Button>(form, "buttonOpenFile").PerformClick()));
+            System.Threading.Thread.Sleep(2000);
+            Ui.X("type --delay 20 \"" + program + "\"");
+            Ui.X("key Return");
+            Assert.True(Ui.Within(5000, () => Ui.Get(form, () => Ui.Control<TextBox>(form, "textBoxExecuteProgram").Text) == program));
+            Ui.Do(form, () => Ui.Control<TextBox>(form, "textBoxParameter").Text = "--fast");
+            Ui.Click(Ui.Control<Button>(form, "buttonSave"));
+            Assert.Equal("2", Read(FrontKeys, "Type1"));
+            Assert.Equal(program, Read(FrontKeys + @"\Programs", "Program1"));
+            Assert.Equal("--fast", Read(FrontKeys + @"\Parameters", "Parameter1"));
+        }
+
+        [Fact]
+        public void KeyMapFormTakesTheNextKeyWithItsModifiers()
+        {
+            Open();
+            KeyMapForm map = null;
+            form.BeginInvoke(new Action(() => { map = new KeyMapForm(); map.Show(form); }));
+            Assert.True(Ui.Within(5000, () => map != null && Ui.Get(map, () => map.Visible)));
+            Ui.X("keydown ctrl");
+            try
+            {
+                System.Threading.Thread.Sleep(500);
+                File.AppendAllText(Path.Combine(box.State, "keyboard"), "65 down\n");
+                Assert.True(Ui.Within(5000, () => !Ui.Get(map, () => map.Visible)));
+            }
+            finally { Ui.X("keyup ctrl"); }
+            Assert.Equal("Ctrl + A", Ui.Get(map, () => map.GetTextBoxString));
+        }
+
+        [Fact]
+        public void AStartWithNoRootKeyWritesTheDefaults()
+        {
+            Open();
+            Assert.Equal("", Read(FrontKeys, "Key0"));
+            Assert.Equal("", Read(FrontKeys + @"\Programs", "Program4"));
+            Assert.True(Ui.Get(form, () => ((AdvMenuButton.MenuButton)Ui.Field(form, "menuBtnF1")).ButtonSelected));
+        }
+
+        [Fact]
+        public void AKeyWithNoNewKeyPickedKeepsItsStoredKeyOnSave()
+        {
+            using (RegistryKey k = Registry.CurrentUser.CreateSubKey(FrontKeys))
+            {
+                k.SetValue("Type2", 1);
+                k.SetValue("Key2", "Shift + F4");
+            }
+            Open();
+            Select(3);
+            Assert.Equal("Shift + F4", Ui.Get(form, () => Ui.Control<TextBox>(form, "textBoxCurrentKey").Text));
+            Ui.Click(Ui.Control<Button>(form, "buttonSave"));
+            Assert.Equal("Shift + F4", Read(FrontKeys, "Key2"));
+            Assert.Equal("1", Read(FrontKeys, "Type2"));
+        }
+    }
+}
