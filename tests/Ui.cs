@@ -55,9 +55,12 @@ namespace Tests
             return form;
         }
 
-        public static void Do(Control c, Action a) { c.Invoke(a); }
+        /// <summary>Runs the action on the UI thread without waiting for it.</summary>
+        public static void Post(Action a) { host.BeginInvoke(a); }
 
-        public static R Get<R>(Control c, Func<R> f) { return (R)c.Invoke(f); }
+        public static void Do(Control c, Action a) { Run(a); }
+
+        public static R Get<R>(Control c, Func<R> f) { return (R)host.Invoke(f); }
 
         public static object Field(object o, string name)
         {
@@ -73,12 +76,37 @@ namespace Tests
 
         public static void Click(Control c)
         {
-            c.Invoke(new Action(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty })));
+            Run(new Action(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty })));
         }
 
         public static void Close(Form form)
         {
             try { if (!form.IsDisposed) form.Invoke(new Action(form.Close)); } catch (ObjectDisposedException) { } catch (InvalidOperationException) { }
+        }
+
+        /// <summary>
+        /// Waits for a message box, closes it as its OK button would and returns its text (Mono's
+        /// MessageBoxForm keeps it in msgbox_text).
+        /// </summary>
+        public static string DismissMessage()
+        {
+            string text = null;
+            Within(10000, () =>
+            {
+                Run(() =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f.GetType().Name == "MessageBoxForm")
+                        {
+                            text = (string)Field(f, "msgbox_text");
+                            f.DialogResult = DialogResult.OK;
+                            f.Close();
+                            return;
+                        }
+                });
+                return text != null;
+            });
+            return text;
         }
 
         /// <summary>Keys through the X server, as a keyboard would give them: xdotool ARGS.</summary>

@@ -437,6 +437,7 @@ namespace Dashboard
 
         private void ShowErroMessage(string msg)
         {
+            MessageBox.Show(msg);
         }
     }
 }

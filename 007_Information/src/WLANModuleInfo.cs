@@ -39,7 +39,7 @@ namespace Information
                 foreach (XmlNode node in root.ChildNodes)
                 {
                     string DEN = node.Attributes["DEV"].Value;
-                    string VEN = node.Attributes["DEV"].Value;
+                    string VEN = node.Attributes["VEN"].Value;
                     string DisplayName = node.Attributes["DisplayName"].Value;
 
                     WLANModule item = new WLANModule()

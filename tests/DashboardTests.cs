@@ -1,0 +1,104 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The Control Center (004) and its Information plug-in (007).</summary>
+    public class DashboardTests : IDisposable
+    {
+        readonly Sandbox box = new Sandbox();
+        Form form;
+
+        public DashboardTests() { Environment.SetEnvironmentVariable("STUBS_STATE", box.State); }
+
+        public void Dispose() { if (form != null) Ui.Close(form); }
+
+        static string Page(int n)
+        {
+            return "<page" + n + "><name>Page " + n + "</name><normalimage></normalimage><selectimage></selectimage><totalwidgets>0</totalwidgets></page" + n + ">";
+        }
+
+        Array Menus(int totalpages)
+        {
+            string layout = Path.Combine(box.Dir, "Layout.xml");
+            File.WriteAllText(layout, "<layout><form><name>Control Center</name><version>2.1</version></form><pages><totalpages>" + totalpages + "</totalpages>" + Page(1) + Page(2) + "</pages></layout>");
+            Dashboard.Form1.LAYOUT_XML = layout;
+            return (Array)Ui.Field(form = Ui.Show(() => new Dashboard.Form1()), "mAMenuArray");
+        }
+
+        static T Part<T>(object menu, string name) { return (T)menu.GetType().GetField(name).GetValue(menu); }
+
+        [Fact]
+        public void ATileShowsItsPageAndIsTheOnlyOneSelected()
+        {
+            Array menus = Menus(2);
+            Assert.Equal("Control Center V2.1", Ui.Get(form, () => form.Text));
+            Assert.Equal(2, menus.Length);
+            var first = Part<AMenuButton.MenuButton>(menus.GetValue(0), "menuButton");
+            var second = Part<AMenuButton.MenuButton>(menus.GetValue(1), "menuButton");
+            Assert.True(Ui.Get(form, () => first.BackColor == first.SelectedBackColor && Part<Panel>(menus.GetValue(0), "menuContent").Visible));
+            Ui.Click(second);
+            Assert.True(Ui.Get(form, () => second.BackColor == second.SelectedBackColor && first.BackColor == first.NormalBackColor));
+            Assert.True(Ui.Get(form, () => Part<Panel>(menus.GetValue(1), "menuContent").Visible && !Part<Panel>(menus.GetValue(0), "menuContent").Visible));
+        }
+
+        [Fact]
+        public void TotalPagesOfSevenBuildsNoPageAndSaysSo()
+        {
+            Dashboard.Form1 f = null;
+            string layout = Path.Combine(box.Dir, "Layout.xml");
+            File.WriteAllText(layout, "<layout><pages><totalpages>7</totalpages>" + Page(1) + "</pages></layout>");
+            Dashboard.Form1.LAYOUT_XML = layout;
+            Ui.Run(() => f = new Dashboard.Form1());
+            Ui.Post(f.Show);
+            form = f;
+            Assert.Equal("Total pages incorrect!", Ui.DismissMessage());
+            Assert.Null(Ui.Field(f, "mAMenuArray"));
+        }
+
+        [Fact]
+        public void AStatusButtonGoesRoundItsKeysAndWritesTheDword()
+        {
+            const string key = @"HKEY_CURRENT_USER\Software\ACC\StatusBtn";
+            string off = Path.Combine(box.Dir, "off.png"), on = Path.Combine(box.Dir, "on.png");
+            new Bitmap(3, 3).Save(off);
+            new Bitmap(5, 5).Save(on);
+            Registry.SetValue(key, "Test Status", 1, RegistryValueKind.DWord);
+            AStatusButton.StatusButton button = null;
+            Ui.Run(() => { button = new AStatusButton.StatusButton(); button.InitialButton("Test Status", new[] { off, on }, new[] { "0", "1" }); });
+            PictureBox picture = button.Controls.OfType<PictureBox>().Single();
+            Assert.Equal(5, Ui.Get(picture, () => picture.Image.Width));
+            Ui.Click(button);
+            Assert.Equal(0, Registry.GetValue(key, "Test Status", null));
+            Assert.Equal(3, Ui.Get(picture, () => picture.Image.Width));
+            Ui.Click(button);
+            Assert.Equal(1, Registry.GetValue(key, "Test Status", null));
+        }
+
+        string PluginText(string adapterId)
+        {
+            string modules = Path.Combine(box.Dir, "module.xml");
+            File.WriteAllText(modules, "<root><Modules><Module VEN=\"VEN_168C\" DEV=\"DEV_003E\" DisplayName=\"Atheros\" /><Module VEN=\"VEN_8086\" DEV=\"DEV_003E\" DisplayName=\"Intel\" /></Modules></root>");
+            box.SetState("wmi.xml", "<wmi><Win32_NetworkAdapter Name=\"Wi-Fi\" PNPDeviceID=\"" + adapterId + "\" /></wmi>");
+            Type info = typeof(Information.InformationControl).Assembly.GetType("Information.WLANModuleInfo");
+            info.GetField("LAYOUT_XML", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, modules);
+            string text = null;
+            // As the Control Center's usercontrol widget makes it.
+            Ui.Run(() => text = ((UserControl)Activator.CreateInstance(typeof(Information.InformationControl))).Controls[0].Text);
+            return text;
+        }
+
+        [Fact]
+        public void ThePluginNamesTheModuleWhoseVendorAndDeviceMatch()
+        {
+            Assert.Equal("Intel", PluginText(@"PCI\VEN_8086&amp;DEV_003E&amp;SUBSYS_1\4"));
+            Assert.Equal("", PluginText(@"PCI\VEN_10EC&amp;DEV_003E&amp;SUBSYS_1\4"));
+        }
+    }
+}
