@@ -66,13 +66,16 @@ namespace Tests
             return v == null ? null : v.Value;
         }
 
-        /// <summary>Writes string values into the sandbox's Mono registry.</summary>
+        /// <summary>Writes values into the sandbox's Mono registry: strings, or an int as "dword:N".</summary>
         public void SetRegValues(string key, params string[] nameValues)
         {
             Directory.CreateDirectory(Reg(key));
             var root = new XElement("values");
             for (int i = 0; i < nameValues.Length; i += 2)
-                root.Add(new XElement("value", new XAttribute("name", nameValues[i]), new XAttribute("type", "string"), nameValues[i + 1]));
+            {
+                bool dword = nameValues[i + 1].StartsWith("dword:");
+                root.Add(new XElement("value", new XAttribute("name", nameValues[i]), new XAttribute("type", dword ? "int" : "string"), dword ? nameValues[i + 1].Substring(6) : nameValues[i + 1]));
+            }
             root.Save(Path.Combine(Reg(key), "values.xml"));
         }
 

@@ -13,6 +13,10 @@ namespace Key_Service
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr SetWindowsHookEx(HookType hookType, HookProc callback, IntPtr hMod, uint dwThreadId);
 
+        //Windows method UnhookWindowsHookEx to remove a hook
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        public static extern bool UnhookWindowsHookEx(IntPtr hhk);
+
         //Windows method CallNextHookEx to call the next hook 
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern int CallNextHookEx(IntPtr hhk, int nCode, IntPtr wParam, IntPtr lParam);

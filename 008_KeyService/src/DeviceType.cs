@@ -7,6 +7,7 @@ namespace Key_Service
         /// </summary>
         UNKNOWN = 0,
         PWD_870 = 1,
-        PWD_872 = 2
+        PWD_872 = 2,
+        DLT_M8110 = 3
     }
 }

@@ -1,4 +1,7 @@
-/* Stand-in for the user32.dll functions the suite calls. A WH_KEYBOARD_LL hook reads key events
+/* Stand-in for the user32.dll functions the suite calls. The display (width, height and
+   orientation) is "width=", "height=" and "orientation=" in STUBS_STATE/display, the rotation
+   lock state is the number in STUBS_STATE/autorotation (0 when absent), and each keybd_event
+   appends "<vk> down" or "<vk> up" to STUBS_STATE/keys-sent. A WH_KEYBOARD_LL hook reads key events
    appended to STUBS_STATE/keyboard, lines "<vk> down" or "<vk> up" (decimal virtual-key codes),
    from the end of the file at the time the hook is set, and calls the hook procedure with
    HC_ACTION, WM_KEYDOWN/WM_KEYUP and a KBDLLHOOKSTRUCT from a thread of its own. */
@@ -70,3 +73,59 @@ int UnhookWindowsHookEx(void *hook)
 intptr_t CallNextHookEx(void *hook, int code, uintptr_t wParam, void *lParam) { return 0; }
 
 int SetWindowPos(void *hwnd, void *after, int x, int y, int cx, int cy, unsigned flags) { return 1; }
+
+#pragma pack(push, 4)
+typedef struct {
+    char dmDeviceName[32];
+    short dmSpecVersion, dmDriverVersion, dmSize, dmDriverExtra;
+    int dmFields, dmPositionX, dmPositionY, dmDisplayOrientation, dmDisplayFixedOutput;
+    short dmColor, dmDuplex, dmYResolution, dmTTOption, dmCollate;
+    char dmFormName[32];
+    short dmLogPixels, dmBitsPerPel;
+    int dmPelsWidth, dmPelsHeight, dmDisplayFlags, dmDisplayFrequency;
+} DEVMODEA;
+#pragma pack(pop)
+
+static int display_value(const char *key, int fallback)
+{
+    char val[32];
+    return state_get("display", key, val, sizeof val) ? atoi(val) : fallback;
+}
+
+int EnumDisplaySettings(const char *device, int mode, DEVMODEA *dm)
+{
+    dm->dmPelsWidth = display_value("width", 1280);
+    dm->dmPelsHeight = display_value("height", 800);
+    dm->dmDisplayOrientation = display_value("orientation", 0);
+    dm->dmBitsPerPel = 32;
+    return 1;
+}
+
+int ChangeDisplaySettings(DEVMODEA *dm, int flags)
+{
+    char val[32];
+    snprintf(val, sizeof val, "%d", dm->dmPelsWidth);
+    state_set("display", "width", val);
+    snprintf(val, sizeof val, "%d", dm->dmPelsHeight);
+    state_set("display", "height", val);
+    snprintf(val, sizeof val, "%d", dm->dmDisplayOrientation);
+    state_set("display", "orientation", val);
+    return 0;
+}
+
+int GetAutoRotationState(int *state)
+{
+    char path[1024];
+    state_file("autorotation", path, sizeof path);
+    FILE *f = fopen(path, "r");
+    *state = 0;
+    if (f) { if (fscanf(f, "%d", state) != 1) *state = 0; fclose(f); }
+    return 1;
+}
+
+void keybd_event(unsigned char vk, unsigned char scan, int flags, int extra)
+{
+    char line[32];
+    snprintf(line, sizeof line, "%u %s", vk, (flags & 2) ? "up" : "down");
+    state_append("keys-sent", line);
+}
