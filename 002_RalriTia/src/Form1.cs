@@ -13,6 +13,7 @@ using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;
 using Microsoft.Win32;
 using WMPLib;
+using Key_Service;
 
 namespace RalriTia
 {
@@ -262,17 +263,17 @@ namespace RalriTia
                 // The add order fixes the icon indices used across this form. 0/1 are snapshot
                 // normal/selected, 2/3 choose camera, 4/5 settings, 6/7 record, 8 close, and 9/10
                 // flash off/on. Even indices are the normal look and odd ones the selected look.
-                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "\\skin\\camera-normal.png"));
-                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "\\skin\\camera-select.png"));
-                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "\\skin\\rear camera-normal.png"));
-                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "\\skin\\rear camera-select.png"));
-                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "\\skin\\setting-normal.png"));
-                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "\\skin\\setting-select.png"));
-                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "\\skin\\vedio-normal.png"));
-                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "\\skin\\vedio-select.png"));
-                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "\\skin\\close1-normal.png"));
-                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "\\skin\\flash-normal.png"));
-                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "\\skin\\flash-select.png"));
+                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "/skin/camera-normal.png"));
+                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "/skin/camera-select.png"));
+                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "/skin/rear camera-normal.png"));
+                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "/skin/rear camera-select.png"));
+                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "/skin/setting-normal.png"));
+                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "/skin/setting-select.png"));
+                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "/skin/vedio-normal.png"));
+                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "/skin/vedio-select.png"));
+                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "/skin/close1-normal.png"));
+                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "/skin/flash-normal.png"));
+                imageList_icons.Images.Add(Image.FromFile(Application.StartupPath + "/skin/flash-select.png"));
 
                 pictureBox_ChooseCam.Image = imageList_icons.Images[2];
                 pictureBox_Snap.Image = imageList_icons.Images[0];
@@ -473,7 +474,7 @@ namespace RalriTia
         {
             ArrayList alFiles = new ArrayList();
 
-            string[] extensions = { "*.BMP", "*.JPG", "*.PNG" };
+            string[] extensions = { "*.bmp", "*.jpg", "*.png" };
             foreach (string ext in extensions)
             { 
                 alFiles.AddRange(Directory.GetFiles(Global.mSnapshotPath, ext));

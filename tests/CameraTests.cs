@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The camera program (002), run as the README starts it, as a PWD_870 with two cameras.</summary>
+    public class CameraTests : IDisposable
+    {
+        readonly Sandbox box = new Sandbox();
+        readonly string exe;
+        Process camera;
+
+        public CameraTests()
+        {
+            exe = box.Copy("RalriTia");
+            box.SetState("cameras", "WebCam-HM2055|usb#vid_0c45&pid_6366#1|640x480|800x600\nRear Camera|usb#vid_0c45&pid_5650#1|640x480|1600x1200\n");
+            box.SetState("ACamDll", "device0=0C45:5650\n");
+        }
+
+        public void Dispose()
+        {
+            if (camera != null && !camera.HasExited) camera.Kill();
+        }
+
+        string Dir(string name) { return Path.Combine(Path.GetDirectoryName(exe), name); }
+
+        void Start(string power)
+        {
+            box.SetState("selnovia_ioport_lock", "E0,A1=03\nE0,A2=02\nF2=" + power + "\n");
+            camera = Process.Start(box.StartInfo("mono", "\"" + exe + "\""));
+            Assert.True(Ui.Within(20000, () => Buttons().Count == 7), "the camera window did not open");
+            // The modules get two seconds to power up before the first camera opens.
+            Thread.Sleep(4000);
+        }
+
+        /// <summary>
+        /// The 50x40 picture buttons as X shows them, left to right: switch, settings, snapshot,
+        /// record, flash, thumbnail, close.
+        /// </summary>
+        static List<Point> Buttons()
+        {
+            var info = new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true };
+            string tree;
+            using (Process p = Process.Start(info)) { tree = p.StandardOutput.ReadToEnd(); p.WaitForExit(); }
+            return Regex.Matches(tree, @"50x40\+(\d+)\+(\d+)\s+\+(\d+)\+(\d+)").Cast<Match>()
+                .Where(m => m.Groups[1].Value != "0" || m.Groups[2].Value != "0")
+                .Select(m => new Point(int.Parse(m.Groups[3].Value), int.Parse(m.Groups[4].Value)))
+                .OrderBy(p => p.X).ToList();
+        }
+
+        static void Click(int button, int dx = 20)
+        {
+            Point p = Buttons()[button];
+            Ui.X("mousemove " + (p.X + dx) + " " + (p.Y + 20) + " click 1");
+            Thread.Sleep(500);
+        }
+
+        [Fact]
+        public void TheRearCameraOpensFirstAndTheDefineIniKeyTakesAStampedJpeg()
+        {
+            Start("00");
+            Assert.Equal("60", box.StateValue("selnovia_ioport_lock", "F3"));
+            Assert.Equal("01", box.StateValue("selnovia_ioport_lock", "F7"));
+            File.AppendAllText(Path.Combine(box.State, "keyboard"), "44 down\n44 up\n");
+            Assert.True(Ui.Within(10000, () => Directory.GetFiles(Dir("Snapshot"), "*.jpg").Length == 1));
+            Thread.Sleep(500);
+            using (var shot = new Bitmap(Directory.GetFiles(Dir("Snapshot"), "*.jpg")[0]))
+            {
+                // The rear camera's snapshot size, and the green time stamp at the bottom right.
+                Assert.Equal(new Size(1600, 1200), shot.Size);
+                bool stamp = false;
+                for (int x = shot.Width - 200; x < shot.Width - 20 && !stamp; x++)
+                    for (int y = shot.Height - 30; y < shot.Height - 15 && !stamp; y++)
+                    {
+                        Color c = shot.GetPixel(x, y);
+                        stamp = c.G > 90 && c.R < 40 && c.B < 60;
+                    }
+                Assert.True(stamp, "no time stamp");
+            }
+        }
+
+        [Fact]
+        public void RecordingWritesAnAviOfFrames()
+        {
+            Start("00");
+            Click(3);
+            Thread.Sleep(3000);
+            Click(3);
+            Assert.True(Ui.Within(10000, () => Directory.GetFiles(Dir("Video"), "*.avi").Length == 1 && new FileInfo(Directory.GetFiles(Dir("Video"), "*.avi")[0]).Length > 0));
+            Thread.Sleep(1500);
+            var probe = new ProcessStartInfo("ffprobe", "-v error -count_frames -select_streams v:0 -show_entries stream=nb_read_frames -of csv=p=0 \"" + Directory.GetFiles(Dir("Video"), "*.avi")[0] + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process p = Process.Start(probe))
+                Assert.True(int.Parse(p.StandardOutput.ReadToEnd().Trim()) > 10);
+        }
+
+        [Fact]
+        public void FlashOnSetsBit40InBothIspRegistersAndOffClearsIt()
+        {
+            box.SetState("ACamDll", "device0=0C45:5650\n22=03\n20=01\n");
+            Start("00");
+            Click(4);
+            Assert.Equal("43", box.StateValue("ACamDll", "22"));
+            Assert.Equal("41", box.StateValue("ACamDll", "20"));
+            Click(4);
+            Assert.Equal("03", box.StateValue("ACamDll", "22"));
+            Assert.Equal("01", box.StateValue("ACamDll", "20"));
+        }
+
+        [Fact]
+        public void CloseLeavesTheCameraPowerAsFound()
+        {
+            Start("20");
+            Assert.Equal("60", box.StateValue("selnovia_ioport_lock", "F3"));
+            Click(6, 45);
+            Assert.True(camera.WaitForExit(10000));
+            Assert.Equal("20", box.StateValue("selnovia_ioport_lock", "F3"));
+            Assert.Equal("00", box.StateValue("selnovia_ioport_lock", "F7"));
+        }
+    }
+}
