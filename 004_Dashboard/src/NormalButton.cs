@@ -20,17 +20,26 @@ namespace ANormalButton
 
         public NormalButton()
         {
-            Size = new Size(105, 95);
-            pictureImage.SetBounds(27, 5, 50, 50);
-            pictureImage.SizeMode = PictureBoxSizeMode.Zoom;
-            labelName.SetBounds(0, 60, 105, 30);
-            labelName.TextAlign = ContentAlignment.TopCenter;
-            labelName.ForeColor = Color.FromArgb(218, 218, 218);
-            Controls.Add(pictureImage);
-            Controls.Add(labelName);
-            pictureImage.Click += Button_Click;
-            labelName.Click += Button_Click;
-            Click += Button_Click;
+            LayOut(this, pictureImage, labelName, Button_Click);
+        }
+
+        /// <summary>
+        /// The widget's look, shared with the status button: the image above the name, and a click
+        /// on either or on the widget itself handled alike.
+        /// </summary>
+        internal static void LayOut(UserControl widget, PictureBox picture, Label label, EventHandler click)
+        {
+            widget.Size = new Size(105, 95);
+            picture.SetBounds(27, 5, 50, 50);
+            picture.SizeMode = PictureBoxSizeMode.Zoom;
+            label.SetBounds(0, 60, 105, 30);
+            label.TextAlign = ContentAlignment.TopCenter;
+            label.ForeColor = Color.FromArgb(218, 218, 218);
+            widget.Controls.Add(picture);
+            widget.Controls.Add(label);
+            picture.Click += click;
+            label.Click += click;
+            widget.Click += click;
         }
 
         /// <summary>

@@ -23,17 +23,7 @@ namespace AStatusButton
 
         public StatusButton()
         {
-            Size = new Size(105, 95);
-            pictureImage.SetBounds(27, 5, 50, 50);
-            pictureImage.SizeMode = PictureBoxSizeMode.Zoom;
-            labelName.SetBounds(0, 60, 105, 30);
-            labelName.TextAlign = ContentAlignment.TopCenter;
-            labelName.ForeColor = Color.FromArgb(218, 218, 218);
-            Controls.Add(pictureImage);
-            Controls.Add(labelName);
-            pictureImage.Click += Button_Click;
-            labelName.Click += Button_Click;
-            Click += Button_Click;
+            ANormalButton.NormalButton.LayOut(this, pictureImage, labelName, Button_Click);
         }
 
         /// <summary>The present state is the key that the stored value matches, else the first.</summary>

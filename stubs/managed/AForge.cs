@@ -52,7 +52,6 @@ namespace AForge.Video.DirectShow
         }
 
         public int Count { get { return items.Count; } }
-        public FilterInfo this[int index] { get { return items[index]; } }
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
 
         internal static IEnumerable<string[]> Cameras()
@@ -66,7 +65,6 @@ namespace AForge.Video.DirectShow
     {
         internal VideoCapabilities(Size size) { FrameSize = size; }
         public Size FrameSize { get; private set; }
-        public int AverageFrameRate { get { return 12; } }
     }
 
     public class VideoCaptureDevice

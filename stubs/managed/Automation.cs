@@ -6,9 +6,9 @@ namespace System.Windows.Automation
 {
     public sealed class AutomationElement
     {
-        private AutomationElement(IntPtr handle) { NativeWindowHandle = handle.ToInt32(); }
+        private readonly IntPtr handle;
 
-        public int NativeWindowHandle { get; private set; }
+        private AutomationElement(IntPtr handle) { this.handle = handle; }
 
         public static AutomationElement FromHandle(IntPtr hwnd) { return new AutomationElement(hwnd); }
     }
