@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using F1_F5_HotKeyModeSetting;
 using Microsoft.Win32;
@@ -57,21 +59,22 @@ namespace Tests
         }
 
         [Fact]
-        public void KeyMapFormTakesTheNextKeyWithItsModifiers()
+        public void ChangeKeyTakesTheNextKeyWithItsModifiersAndSaveClickedWritesIt()
         {
             Open();
-            KeyMapForm map = null;
-            form.BeginInvoke(new Action(() => { map = new KeyMapForm(); map.Show(form); }));
-            Assert.True(Ui.Within(5000, () => map != null && Ui.Get(map, () => map.Visible)));
+            form.BeginInvoke(new Action(() => Ui.Control<Button>(form, "buttonChangeKey").PerformClick()));
+            Thread.Sleep(1500);
             Ui.X("keydown ctrl");
             try
             {
-                System.Threading.Thread.Sleep(500);
-                File.AppendAllText(Path.Combine(box.State, "keyboard"), "65 down\n");
-                Assert.True(Ui.Within(5000, () => !Ui.Get(map, () => map.Visible)));
+                File.AppendAllText(Path.Combine(box.State, "keyboard"), "65 down\n65 up\n");
+                Assert.True(Ui.Within(5000, () => Ui.Get(form, () => Ui.Control<TextBox>(form, "textBoxNewKey").Text) == "Ctrl + A"));
             }
             finally { Ui.X("keyup ctrl"); }
-            Assert.Equal("Ctrl + A", Ui.Get(map, () => map.GetTextBoxString));
+            // Save is clicked on the screen, as a user would: a window left disabled takes no click.
+            Point save = Ui.Get(form, () => { Button b = Ui.Control<Button>(form, "buttonSave"); return b.PointToScreen(new Point(b.Width / 2, b.Height / 2)); });
+            Ui.X("mousemove " + save.X + " " + save.Y + " click 1");
+            Assert.True(Ui.Within(5000, () => Read(FrontKeys, "Key0") == "Ctrl + A"));
         }
 
         [Fact]

@@ -153,6 +153,8 @@ namespace F1_F5_HotKeyModeSetting
                 using (KeyMapForm form = new KeyMapForm())
                 {
                     form.ShowDialog(this);
+                    // A dialog that hides itself instead of closing leaves its owner disabled under Mono.
+                    Enabled = true;
                     textBoxNewKey.Text = form.GetTextBoxString;
                     // The dialog's text is taken even when it closed without a choice, so it may
                     // replace an earlier pick.
