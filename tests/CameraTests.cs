@@ -20,6 +20,8 @@ namespace Tests
         public CameraTests()
         {
             exe = box.Copy("RalriTia");
+            // Pictures and videos of earlier runs from out/ are not this run's.
+            foreach (string d in new[] { "Snapshot", "Video" }) if (Directory.Exists(Dir(d))) Directory.Delete(Dir(d), true);
             box.SetState("cameras", "WebCam-HM2055|usb#vid_0c45&pid_6366#1|640x480|800x600\nRear Camera|usb#vid_0c45&pid_5650#1|640x480|1600x1200\n");
             box.SetState("ACamDll", "device0=0C45:5650\n");
         }
@@ -115,12 +117,15 @@ namespace Tests
         }
 
         [Fact]
-        public void CloseLeavesTheCameraPowerAsFound()
+        public void CloseAfterAKeyEndsTheProgramAndLeavesTheCameraPowerAsFound()
         {
             Start("20");
             Assert.Equal("60", box.StateValue("selnovia_ioport_lock", "F3"));
+            File.AppendAllText(Path.Combine(box.State, "keyboard"), "44 down\n44 up\n");
+            Assert.True(Ui.Within(10000, () => Directory.GetFiles(Dir("Snapshot"), "*.jpg").Length == 1));
             Click(6, 45);
-            Assert.True(camera.WaitForExit(10000));
+            Assert.True(camera.WaitForExit(5000), "still running");
+            Assert.Equal(0, camera.ExitCode);
             Assert.Equal("20", box.StateValue("selnovia_ioport_lock", "F3"));
             Assert.Equal("00", box.StateValue("selnovia_ioport_lock", "F7"));
         }

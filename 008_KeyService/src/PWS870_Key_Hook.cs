@@ -415,6 +415,8 @@ namespace Key_Service
             brightnessOSD.Show();
             brightnessOSD.Close();
             autoRatation7.StopThread();
+            // Under Mono the tray icon is not disposed with the form; its finalizer then holds the exit.
+            notifyIcon1.Visible = false;
 
             if (serialPort != null)
                 serialPort.Close();

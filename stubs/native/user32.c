@@ -4,7 +4,9 @@
    appends "<vk> down" or "<vk> up" to STUBS_STATE/keys-sent. A WH_KEYBOARD_LL hook reads key events
    appended to STUBS_STATE/keyboard, lines "<vk> down" or "<vk> up" (decimal virtual-key codes),
    from the end of the file at the time the hook is set, and calls the hook procedure with
-   HC_ACTION, WM_KEYDOWN/WM_KEYUP and a KBDLLHOOKSTRUCT from a thread of its own. */
+   HC_ACTION, WM_KEYDOWN/WM_KEYUP and a KBDLLHOOKSTRUCT. The reading thread never calls into
+   Mono: each call runs on a thread that ends after it, as Mono's exit waits forever for a native
+   thread that has called in and still runs. */
 #include <stdint.h>
 #include <pthread.h>
 #include <time.h>
@@ -18,6 +20,14 @@ typedef struct { uint32_t vkCode, scanCode, flags, time; uintptr_t dwExtraInfo; 
 typedef intptr_t (*HOOKPROC)(int code, uintptr_t wParam, KBDLLHOOKSTRUCT *lParam);
 
 typedef struct { HOOKPROC proc; volatile int active; long offset; } Hook;
+typedef struct { Hook *hook; uintptr_t msg; KBDLLHOOKSTRUCT key; } HookCall;
+
+static void *hook_call(void *arg)
+{
+    HookCall *c = arg;
+    c->hook->proc(0, c->msg, &c->key);
+    return NULL;
+}
 
 static void *hook_thread(void *arg)
 {
@@ -36,8 +46,10 @@ static void *hook_thread(void *arg)
                 unsigned vk;
                 char dir[8];
                 if (sscanf(line, "%u %7s", &vk, dir) != 2) continue;
-                KBDLLHOOKSTRUCT k = { vk, 0, strcmp(dir, "up") == 0 ? 0x80 : 0, (uint32_t)time(NULL), 0 };
-                h->proc(0, strcmp(dir, "up") == 0 ? WM_KEYUP : WM_KEYDOWN, &k);
+                int up = strcmp(dir, "up") == 0;
+                HookCall c = { h, up ? WM_KEYUP : WM_KEYDOWN, { vk, 0, up ? 0x80 : 0, (uint32_t)time(NULL), 0 } };
+                pthread_t t;
+                if (pthread_create(&t, NULL, hook_call, &c) == 0) pthread_join(t, NULL);
             }
             fclose(f);
         }
