@@ -11,4 +11,6 @@ if [ -z "$DISPLAY" ]; then
 fi
 # The in-process tests reach the native stand-ins and backslashed paths as start.sh does.
 export LD_LIBRARY_PATH="$PWD/out/native${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" MONO_IOMAP=all
+# They also get the preload library with STUBS_WINDOWS unset: Windows 10 on any kernel.
+export LD_PRELOAD="$PWD/out/native/libpreload.so" STUBS_WINDOWS=
 dotnet test TabletTools.slnx --no-build "$@"

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -91,6 +92,8 @@ namespace Tests
         [Fact]
         public void TurningAutoRotationOffSendsWinOOnce()
         {
+            // test.sh preloads the stand-ins' uname, which plays Windows 10 with STUBS_WINDOWS unset:
+            // the rotation-lock branch, whatever the machine's kernel.
             const string key = @"HKEY_CURRENT_USER\Software\ACC\StatusBtn";
             Registry.SetValue(key, "Auto Rotation", 1, RegistryValueKind.DWord);
             Port("80,F0", "00");
@@ -105,31 +108,95 @@ namespace Tests
     }
 
     /// <summary>The key service run as the README starts it.</summary>
-    public class KeyServiceProcessTests
+    public class KeyServiceProcessTests : IDisposable
     {
+        const string Pwd870 = "E0,A1=03\nE0,A2=02\n", Wwan = @"HKCU\Software\Advantech\WWAN_Module";
+        readonly Sandbox box = new Sandbox();
+        readonly List<Process> started = new List<Process>();
+
+        public void Dispose() { foreach (Process p in started) if (!p.HasExited) p.Kill(); }
+
+        /// <summary>Starts the key service on the device the ports name, and waits for its port B7.</summary>
+        void Start(string ports, string windows = "10.0")
+        {
+            box.SetState("adv_ioport_lock", ports);
+            ProcessStartInfo info = box.StartInfo("mono", "\"" + box.Copy("Key_Service") + "\"");
+            info.EnvironmentVariables["STUBS_WINDOWS"] = windows;
+            started.Add(Process.Start(info));
+            Assert.True(Ui.Within(15000, () => box.StateValue("adv_ioport_lock", "B7") == "01"));
+        }
+
+        /// <summary>The modem stand-in, its pty linked as the port in the service's working directory.</summary>
+        void Modem(string port, string identity)
+        {
+            box.SetState("modem", identity);
+            started.Add(Process.Start(box.StartInfo(Path.Combine(Sandbox.Root, "out", "native", "modem"), port)));
+            Assert.True(Ui.Within(5000, () => File.Exists(Path.Combine(box.Dir, port))));
+        }
+
         [Fact]
         public void FrontKey76RunsHotKey2AsTheSettingProgramSavedIt()
         {
-            var box = new Sandbox();
             string script = Path.Combine(box.Dir, "hot.sh"), ran = Path.Combine(box.Dir, "ran");
             File.WriteAllText(script, "#!/bin/sh\necho \"$@\" > " + ran + "\n");
             Process.Start("chmod", "+x " + script).WaitForExit();
             box.SetRegValues(@"HKCU\SOFTWARE\Advantech\ConfigTool\FrontKeys", "Type1", "dword:2");
             box.SetRegValues(@"HKCU\SOFTWARE\Advantech\ConfigTool\FrontKeys\Programs", "Program1", script);
             box.SetRegValues(@"HKCU\SOFTWARE\Advantech\ConfigTool\FrontKeys\Parameters", "Parameter1", "hello");
-            string exe = box.Copy("Key_Service");
-            using (Process p = Process.Start(box.StartInfo("mono", "\"" + exe + "\"")))
-            {
-                try
-                {
-                    Assert.True(Ui.Within(15000, () => box.StateValue("adv_ioport_lock", "B7") == "01"));
-                    Thread.Sleep(1000);
-                    File.AppendAllText(Path.Combine(box.State, "keyboard"), "76 down\n76 up\n");
-                    Assert.True(Ui.Within(10000, () => File.Exists(ran)));
-                    Assert.Equal("hello", File.ReadAllText(ran).Trim());
-                }
-                finally { p.Kill(); }
-            }
+            Start("");
+            Thread.Sleep(1000);
+            File.AppendAllText(Path.Combine(box.State, "keyboard"), "76 down\n76 up\n");
+            Assert.True(Ui.Within(10000, () => File.Exists(ran)));
+            Assert.Equal("hello", File.ReadAllText(ran).Trim());
+        }
+
+        [Fact]
+        public void APwd870StoresTheNameThatItsModemGivesToAti()
+        {
+            Modem("COM5", "Manufacturer: Sierra Wireless, Incorporated\nModel: MC7304\nRevision: SWI9X15C\n");
+            // Only the modem whose Status is OK is the WWAN modem.
+            box.SetState("wmi.xml", "<wmi><Win32_POTSModem Status=\"OK\" AttachedTo=\"COM5\" /><Win32_POTSModem Status=\"Error\" AttachedTo=\"COM9\" /></wmi>");
+            Start(Pwd870);
+            Assert.True(Ui.Within(10000, () => box.RegValue(Wwan, "Name") == "MC7304"));
+            Assert.Equal(new[] { "at", "ati" }, File.ReadAllLines(Path.Combine(box.State, "modem-commands")));
+        }
+
+        [Fact]
+        public void APwd872KeepsItsModemPortForTheProximityKeys()
+        {
+            Modem("COM7", "Cinterion\nPLS8-E\nREVISION 03.017\n");
+            box.SetState("wmi.xml", "<wmi><Win32_PnPEntity DeviceID=\"USB\\VID_1E2D&amp;PID_0061&amp;MI_00\\6\" Caption=\"Gemalto M2M LTE USB serial Port 1 (COM7)\" /></wmi>");
+            Start("E0,A1=03\nE0,A2=03\n");
+            Assert.True(Ui.Within(10000, () => box.RegValue(Wwan, "Name") == "PLS8-E"));
+            File.AppendAllText(Path.Combine(box.State, "keyboard"), "62 down\n62 up\n");
+            Assert.True(Ui.Within(5000, () => File.ReadAllLines(Path.Combine(box.State, "modem-commands")).Contains("AT^SCFG=\"Radio/Mtpl\",1,1")));
+        }
+
+        [Fact]
+        public void AHuaweiModuleStoresTheNameFromTheVendorToolsLog()
+        {
+            string tool = Path.Combine(box.Dir, "MtoolVer2009");
+            Directory.CreateDirectory(tool);
+            File.Copy(Path.Combine(Sandbox.Root, "out", "native", "Mtool.exe"), Path.Combine(tool, "Mtool.exe"));
+            box.SetState("mtool", "EM820W\n");
+            box.SetState("wmi.xml", "<wmi><Win32_PnPEntity Name=\"HUAWEI Mobile Connect - 3G Modem\" /></wmi>");
+            Start(Pwd870);
+            Assert.True(Ui.Within(15000, () => box.RegValue(Wwan, "Name") == "EM820W"));
+        }
+
+        [Fact]
+        public void UnderWindows7TheAccelerometerTurnsTheDisplayPastTheDeadZone()
+        {
+            box.SetState("display", "width=1280\nheight=800\norientation=0\n");
+            box.SetState("accelerometer", "0.5 -0.5 1");
+            box.SetRegValues(@"HKCU\Software\ACC\StatusBtn", "Auto Rotation", "dword:1");
+            Start(Pwd870, "6.1");
+            Thread.Sleep(2500);
+            Assert.Equal("0", box.StateValue("display", "orientation"));
+            box.SetState("accelerometer", "-1 0 0");
+            Assert.True(Ui.Within(5000, () => box.StateValue("display", "orientation") == "3"));
+            Assert.Equal("800", box.StateValue("display", "width"));
+            Assert.Equal("1280", box.StateValue("display", "height"));
         }
     }
 }

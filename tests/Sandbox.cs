@@ -41,6 +41,7 @@ namespace Tests
             psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Machine;
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
             psi.EnvironmentVariables["LD_LIBRARY_PATH"] = Path.Combine(Root, "out", "native");
+            psi.EnvironmentVariables["LD_PRELOAD"] = Path.Combine(Root, "out", "native", "libpreload.so");
             return psi;
         }
 
