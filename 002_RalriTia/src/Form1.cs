@@ -229,7 +229,6 @@ namespace RalriTia
         /// </summary>
         public Form1()
         {
-            InitializeComponent();
             SELNOVIA_IOPORT_LOCK_INITIALIZE();
 
             IniFile file = new IniFile(Application.StartupPath + @"\Define.ini");
@@ -238,6 +237,8 @@ namespace RalriTia
                 mSnapShotScanCode = 0;
 
             Global.mDeviceType = getDeviceType();
+            // ResizeForm, run by the Resize events inside InitializeComponent, needs the device type.
+            InitializeComponent();
 
             // RearCameraPID holds the substrings that ListCamera looks for in a moniker to
             // recognise the rear camera. It is null on models other than the PWD types, so no
@@ -500,6 +501,8 @@ namespace RalriTia
         private void Form1_Load(object sender, EventArgs e)
         {
             Microsoft.Win32.SystemEvents.DisplaySettingsChanged += new EventHandler(displaySettingsChanged);
+            // Under Mono the last Resize comes inside InitializeComponent, before panel1 has its place.
+            ResizeForm();
 
             // Camera mode is switched on only after the form loads. It is switched off again in
             // Form1_FormClosed.
