@@ -88,6 +88,42 @@ namespace Tests
             }
         }
 
+        /// <summary>The size of the one snapshot of the pattern, once it is written.</summary>
+        Size Snapshot(string pattern)
+        {
+            Assert.True(Ui.Within(10000, () => Directory.GetFiles(Dir("Snapshot"), pattern).Length == 1));
+            Thread.Sleep(500);
+            using (var shot = new Bitmap(Directory.GetFiles(Dir("Snapshot"), pattern)[0]))
+                return shot.Size;
+        }
+
+        [Fact]
+        public void SwitchTurnsToTheFrontCameraAndTheSettingsGiveTheNextSnapshotsTypeAndSize()
+        {
+            box.SetState("cameras", "WebCam-HM2055|usb#vid_0c45&pid_6366#1|640x480|800x600,1024x768\nRear Camera|usb#vid_0c45&pid_5650#1|640x480|1600x1200\n");
+            Start("00");
+            Click(0);
+            Thread.Sleep(3000);
+            Click(2);
+            Assert.Equal(new Size(800, 600), Snapshot("*.jpg"));
+            // In the settings dialog: the format list, PNG, the resolution list, its second size, OK.
+            Click(1);
+            Thread.Sleep(1000);
+            var info = new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true };
+            Match dialog;
+            using (Process p = Process.Start(info)) { dialog = Regex.Match(p.StandardOutput.ReadToEnd(), @"""Settings"": \(\)\s+\d+x\d+\+(\d+)\+(\d+)"); p.WaitForExit(); }
+            Assert.True(dialog.Success, "no settings dialog");
+            int x = int.Parse(dialog.Groups[1].Value), y = int.Parse(dialog.Groups[2].Value);
+            foreach (Point p in new[] { new Point(220, 20), new Point(163, 70), new Point(220, 90), new Point(163, 125), new Point(173, 136) })
+            {
+                Ui.X("mousemove " + (x + p.X) + " " + (y + p.Y) + " click 1");
+                Thread.Sleep(700);
+            }
+            Thread.Sleep(2000);
+            Click(2);
+            Assert.Equal(new Size(1024, 768), Snapshot("*.png"));
+        }
+
         [Fact]
         public void RecordingWritesAnAviOfFrames()
         {

@@ -24,15 +24,39 @@ namespace Tests
             return "<page" + n + "><name>Page " + n + "</name><normalimage></normalimage><selectimage></selectimage><totalwidgets>0</totalwidgets></page" + n + ">";
         }
 
-        Array Menus(int totalpages)
+        Array Menus(int totalpages, string page2 = null)
         {
             string layout = Path.Combine(box.Dir, "Layout.xml");
-            File.WriteAllText(layout, "<layout><form><name>Control Center</name><version>2.1</version></form><pages><totalpages>" + totalpages + "</totalpages>" + Page(1) + Page(2) + "</pages></layout>");
+            File.WriteAllText(layout, "<layout><form><name>Control Center</name><version>2.1</version></form><pages><totalpages>" + totalpages + "</totalpages>" + Page(1) + (page2 ?? Page(2)) + "</pages></layout>");
             Dashboard.Form1.LAYOUT_XML = layout;
             return (Array)Ui.Field(form = Ui.Show(() => new Dashboard.Form1()), "mAMenuArray");
         }
 
         static T Part<T>(object menu, string name) { return (T)menu.GetType().GetField(name).GetValue(menu); }
+
+        [Fact]
+        public void ANormalButtonStartsItsProgramWithItsParameterInItsFolder()
+        {
+            string tool = Path.Combine(box.Dir, "tool"), ran = Path.Combine(box.Dir, "ran");
+            Directory.CreateDirectory(tool);
+            File.WriteAllText(Path.Combine(tool, "run.sh"), "#!/bin/sh\necho \"$(pwd -P) $@\" > " + ran + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(tool, "run.sh")).WaitForExit();
+            // relativepath follows the exe's folder: up to the root, then down to the tool.
+            string up = string.Concat(Application.StartupPath.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Select(d => "/.."));
+            string widget = "<widget01><type>normalbutton</type><name>Tool</name><image></image><relativepath>" + up + tool + "</relativepath><file>run.sh</file><parameter>--fast</parameter><title>t</title><x>20</x><y>20</y></widget01>";
+            Menus(2, Page(2).Replace("<totalwidgets>0</totalwidgets>", "<totalwidgets>1</totalwidgets>" + widget));
+            Ui.Click(Ui.Get(form, () => All(form).OfType<ANormalButton.NormalButton>().Single()));
+            Assert.True(Ui.Within(5000, () => File.Exists(ran) && File.ReadAllText(ran).Trim() == tool + " --fast"));
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control d in All(child)) yield return d;
+            }
+        }
 
         [Fact]
         public void ATileShowsItsPageAndIsTheOnlyOneSelected()

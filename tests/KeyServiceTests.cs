@@ -67,26 +67,79 @@ namespace Tests
             Assert.True(Ui.Within(3000, () => !Ui.Get(alert, () => alert.Visible)));
         }
 
+        /// <summary>Whether a balloon with the text shows within five seconds.</summary>
+        static bool Balloon(string text)
+        {
+            return Ui.Within(5000, () =>
+            {
+                bool shown = false;
+                Ui.Run(() =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                        shown |= f.GetType().Name == "BalloonWindow" && (string)Ui.Field(f, "text") == text;
+                });
+                return shown;
+            });
+        }
+
         [Fact]
-        public void AChangeOfTheAcBitShowsABalloon()
+        public void AChangeOfTheAcOrCradleBitShowsABalloon()
         {
             Port("80,F0", "00");
             Start();
             Port("80,F0", "01");
-            string text = null;
-            Assert.True(Ui.Within(5000, () =>
-            {
-                Ui.Run(() =>
-                {
-                    foreach (Form f in Application.OpenForms)
-                        if (f.GetType().Name == "BalloonWindow") text = (string)Ui.Field(f, "text");
-                });
-                return text != null;
-            }));
-            Assert.Equal("AC-IN was inserted", text);
+            Assert.True(Balloon("AC-IN was inserted"));
+            Port("80,F0", "03");
+            Assert.True(Balloon("Cradle was inserted"));
             // Close from the tray menu releases the port it set.
             Ui.Run(((ToolStripMenuItem)Ui.Field(service, "closeToolStripMenuItem")).PerformClick);
             Assert.Equal("00", box.StateValue("adv_ioport_lock", "B7"));
+        }
+
+        [Fact]
+        public void TheBrightnessKeysShowTheOsdAtThePortsLevelOrAtOne()
+        {
+            Port("80,F0", "00");
+            Port("17,05,18", "05");
+            Start();
+            var osd = (Form)Ui.Field(service, "brightnessOSD");
+            Func<int> level = () => Ui.Get(osd, () => ((AdvColorBar.AdvColorBar)Ui.Field(osd, "advColorBar1")).Value);
+            Key(85);
+            Assert.True(Ui.Within(5000, () => Ui.Get(osd, () => osd.Visible) && level() == 5));
+            Port("17,05,18", "0C");
+            Key(86);
+            Assert.True(Ui.Within(5000, () => level() == 1));
+        }
+
+        [Fact]
+        public void F8AndF5StartTheProgramsNamedByF1AndF2AndAnEmptyOneNothing()
+        {
+            const string key = @"Software\Advantech\FunctionKey\Program";
+            string script = Path.Combine(box.Dir, "f1.sh"), ran = Path.Combine(box.Dir, "ran");
+            File.WriteAllText(script, "#!/bin/sh\necho F1 >> " + ran + "\n");
+            Process.Start("chmod", "+x " + script).WaitForExit();
+            Registry.CurrentUser.DeleteSubKeyTree(key, false);
+            Registry.SetValue(@"HKEY_CURRENT_USER\" + key, "F1", script);
+            Registry.SetValue(@"HKEY_CURRENT_USER\" + key, "F2", "");
+            Port("80,F0", "00");
+            Start();
+            Key(116);
+            Key(119);
+            Assert.True(Ui.Within(5000, () => File.Exists(ran)));
+            Thread.Sleep(1000);
+            Assert.Equal(new[] { "F1" }, File.ReadAllLines(ran));
+        }
+
+        [Fact]
+        public void AFrontKeySavedAsCtrlAltDeleteWritesPortBe()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\Advantech\ConfigTool", false);
+            Registry.SetValue(@"HKEY_CURRENT_USER\SOFTWARE\Advantech\ConfigTool\FrontKeys", "Type0", 1, RegistryValueKind.DWord);
+            Registry.SetValue(@"HKEY_CURRENT_USER\SOFTWARE\Advantech\ConfigTool\FrontKeys", "Key0", "Ctrl + Alt + Delete");
+            Port("80,F0", "00");
+            Start();
+            Key(74);
+            Assert.True(Ui.Within(5000, () => box.StateValue("adv_ioport_lock", "BE") == "01"));
         }
 
         [Fact]
