@@ -1,7 +1,7 @@
 /* Stand-in for the module vendor's tool Mtool.exe (HUAWEI modules): it reads the log path from
-   [LOG] PATH of config.ini beside itself (through the kernel32 stand-in's INI reading) and writes
-   there (a backslash is a separator) the log of its query of the module, whose ninth line "Module name is NAME" gives the name
-   that is the first line of STUBS_STATE/mtool. */
+   [LOG] PATH of config.ini beside itself (through the kernel32 stand-in's INI reading; a backslash
+   is a separator) and writes there the log of its query of the module, whose ninth line
+   "Module name is NAME" gives the name that is the first line of STUBS_STATE/mtool. */
 #include "state.h"
 
 int GetPrivateProfileString(const char *section, const char *key, const char *def,
