@@ -48,13 +48,17 @@ namespace Tests
         /// </summary>
         static List<Point> Buttons()
         {
-            var info = new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true };
-            string tree;
-            using (Process p = Process.Start(info)) { tree = p.StandardOutput.ReadToEnd(); p.WaitForExit(); }
-            return Regex.Matches(tree, @"50x40\+(\d+)\+(\d+)\s+\+(\d+)\+(\d+)").Cast<Match>()
+            return Regex.Matches(Windows(), @"50x40\+(\d+)\+(\d+)\s+\+(\d+)\+(\d+)").Cast<Match>()
                 .Where(m => m.Groups[1].Value != "0" || m.Groups[2].Value != "0")
                 .Select(m => new Point(int.Parse(m.Groups[3].Value), int.Parse(m.Groups[4].Value)))
                 .OrderBy(p => p.X).ToList();
+        }
+
+        /// <summary>The X windows, as xwininfo lists them.</summary>
+        static string Windows()
+        {
+            var info = new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process p = Process.Start(info)) { string tree = p.StandardOutput.ReadToEnd(); p.WaitForExit(); return tree; }
         }
 
         static void Click(int button, int dx = 20)
@@ -109,9 +113,7 @@ namespace Tests
             // In the settings dialog: the format list, PNG, the resolution list, its second size, OK.
             Click(1);
             Thread.Sleep(1000);
-            var info = new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true };
-            Match dialog;
-            using (Process p = Process.Start(info)) { dialog = Regex.Match(p.StandardOutput.ReadToEnd(), @"""Settings"": \(\)\s+\d+x\d+\+(\d+)\+(\d+)"); p.WaitForExit(); }
+            Match dialog = Regex.Match(Windows(), @"""Settings"": \(\)\s+\d+x\d+\+(\d+)\+(\d+)");
             Assert.True(dialog.Success, "no settings dialog");
             int x = int.Parse(dialog.Groups[1].Value), y = int.Parse(dialog.Groups[2].Value);
             foreach (Point p in new[] { new Point(220, 20), new Point(163, 70), new Point(220, 90), new Point(163, 125), new Point(173, 136) })
