@@ -68,6 +68,14 @@ namespace Tests
             Thread.Sleep(500);
         }
 
+        /// <summary>The one snapshot of the pattern, once it is written.</summary>
+        Bitmap Snapshot(string pattern)
+        {
+            Assert.True(Ui.Within(10000, () => Directory.GetFiles(Dir("Snapshot"), pattern).Length == 1));
+            Thread.Sleep(500);
+            return new Bitmap(Directory.GetFiles(Dir("Snapshot"), pattern)[0]);
+        }
+
         [Fact]
         public void TheRearCameraOpensFirstAndTheDefineIniKeyTakesAStampedJpeg()
         {
@@ -75,9 +83,7 @@ namespace Tests
             Assert.Equal("60", box.StateValue("selnovia_ioport_lock", "F3"));
             Assert.Equal("01", box.StateValue("selnovia_ioport_lock", "F7"));
             File.AppendAllText(Path.Combine(box.State, "keyboard"), "44 down\n44 up\n");
-            Assert.True(Ui.Within(10000, () => Directory.GetFiles(Dir("Snapshot"), "*.jpg").Length == 1));
-            Thread.Sleep(500);
-            using (var shot = new Bitmap(Directory.GetFiles(Dir("Snapshot"), "*.jpg")[0]))
+            using (Bitmap shot = Snapshot("*.jpg"))
             {
                 // The rear camera's snapshot size, and the green time stamp at the bottom right.
                 Assert.Equal(new Size(1600, 1200), shot.Size);
@@ -92,15 +98,6 @@ namespace Tests
             }
         }
 
-        /// <summary>The size of the one snapshot of the pattern, once it is written.</summary>
-        Size Snapshot(string pattern)
-        {
-            Assert.True(Ui.Within(10000, () => Directory.GetFiles(Dir("Snapshot"), pattern).Length == 1));
-            Thread.Sleep(500);
-            using (var shot = new Bitmap(Directory.GetFiles(Dir("Snapshot"), pattern)[0]))
-                return shot.Size;
-        }
-
         [Fact]
         public void SwitchTurnsToTheFrontCameraAndTheSettingsGiveTheNextSnapshotsTypeAndSize()
         {
@@ -109,7 +106,7 @@ namespace Tests
             Click(0);
             Thread.Sleep(3000);
             Click(2);
-            Assert.Equal(new Size(800, 600), Snapshot("*.jpg"));
+            using (Bitmap shot = Snapshot("*.jpg")) Assert.Equal(new Size(800, 600), shot.Size);
             // In the settings dialog: the format list, PNG, the resolution list, its second size, OK.
             Click(1);
             Thread.Sleep(1000);
@@ -123,7 +120,7 @@ namespace Tests
             }
             Thread.Sleep(2000);
             Click(2);
-            Assert.Equal(new Size(1024, 768), Snapshot("*.png"));
+            using (Bitmap shot = Snapshot("*.png")) Assert.Equal(new Size(1024, 768), shot.Size);
         }
 
         [Fact]
