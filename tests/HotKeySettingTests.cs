@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using F1_F5_HotKeyModeSetting;
 using Microsoft.Win32;
@@ -47,7 +46,7 @@ namespace Tests
             Assert.False(Ui.Get(form, () => Ui.Control<Button>(form, "buttonChangeKey").Enabled));
             // "..." opens the file dialog; the path is typed into it as a user would.
             form.BeginInvoke(new Action(() => Ui.Control<Button>(form, "buttonOpenFile").PerformClick()));
-            System.Threading.Thread.Sleep(2000);
+            Ui.PointAt("DialogForm");
             Ui.X("type --delay 20 \"" + program + "\"");
             Ui.X("key Return");
             Assert.True(Ui.Within(5000, () => Ui.Get(form, () => Ui.Control<TextBox>(form, "textBoxExecuteProgram").Text) == program));
@@ -63,7 +62,7 @@ namespace Tests
         {
             Open();
             form.BeginInvoke(new Action(() => Ui.Control<Button>(form, "buttonChangeKey").PerformClick()));
-            Thread.Sleep(1500);
+            Ui.PointAt("KeyMapForm");
             Ui.X("keydown ctrl");
             try
             {

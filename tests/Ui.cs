@@ -116,6 +116,26 @@ namespace Tests
                 p.WaitForExit();
         }
 
+        /// <summary>
+        /// Waits for a form of the type named to show and puts the pointer on it, as a user's hand is
+        /// before typing: with no window manager, X gives the keys to the window under the pointer.
+        /// </summary>
+        public static void PointAt(string type)
+        {
+            System.Drawing.Point middle = System.Drawing.Point.Empty;
+            Assert.True(Within(10000, () => Get(host, () =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.GetType().Name == type && f.Visible)
+                    {
+                        middle = f.PointToScreen(new System.Drawing.Point(f.ClientSize.Width / 2, f.ClientSize.Height / 2));
+                        return true;
+                    }
+                return false;
+            })), type + " did not show");
+            X("mousemove " + middle.X + " " + middle.Y);
+        }
+
         public static bool Within(int ms, Func<bool> ok)
         {
             for (var sw = Stopwatch.StartNew(); sw.ElapsedMilliseconds < ms; Thread.Sleep(100))
