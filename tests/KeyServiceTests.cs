@@ -70,16 +70,7 @@ namespace Tests
         /// <summary>Whether a balloon with the text shows within five seconds.</summary>
         static bool Balloon(string text)
         {
-            return Ui.Within(5000, () =>
-            {
-                bool shown = false;
-                Ui.Run(() =>
-                {
-                    foreach (Form f in Application.OpenForms)
-                        shown |= f.GetType().Name == "BalloonWindow" && (string)Ui.Field(f, "text") == text;
-                });
-                return shown;
-            });
+            return Ui.Opened("BalloonWindow", f => (string)Ui.Field(f, "text") == text, 5000) != null;
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -85,26 +86,30 @@ namespace Tests
         }
 
         /// <summary>
+        /// Waits up to MS milliseconds for an open form of the type named that passes OK (run on the UI
+        /// thread) and returns it, or null when none came.
+        /// </summary>
+        public static Form Opened(string type, Func<Form, bool> ok, int ms = 10000)
+        {
+            Form found = null;
+            Within(ms, () => (found = Get(host, () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == type && ok(f)))) != null);
+            return found;
+        }
+
+        /// <summary>
         /// Waits for a message box, closes it as its OK button would and returns its text (Mono's
         /// MessageBoxForm keeps it in msgbox_text).
         /// </summary>
         public static string DismissMessage()
         {
+            Form box = Opened("MessageBoxForm", f => true);
+            if (box == null) return null;
             string text = null;
-            Within(10000, () =>
+            Run(() =>
             {
-                Run(() =>
-                {
-                    foreach (Form f in Application.OpenForms)
-                        if (f.GetType().Name == "MessageBoxForm")
-                        {
-                            text = (string)Field(f, "msgbox_text");
-                            f.DialogResult = DialogResult.OK;
-                            f.Close();
-                            return;
-                        }
-                });
-                return text != null;
+                text = (string)Field(box, "msgbox_text");
+                box.DialogResult = DialogResult.OK;
+                box.Close();
             });
             return text;
         }
@@ -122,17 +127,9 @@ namespace Tests
         /// </summary>
         public static void PointAt(string type)
         {
-            System.Drawing.Point middle = System.Drawing.Point.Empty;
-            Assert.True(Within(10000, () => Get(host, () =>
-            {
-                foreach (Form f in Application.OpenForms)
-                    if (f.GetType().Name == type && f.Visible)
-                    {
-                        middle = f.PointToScreen(new System.Drawing.Point(f.ClientSize.Width / 2, f.ClientSize.Height / 2));
-                        return true;
-                    }
-                return false;
-            })), type + " did not show");
+            Form form = Opened(type, f => f.Visible);
+            Assert.True(form != null, type + " did not show");
+            System.Drawing.Point middle = Get(host, () => form.PointToScreen(new System.Drawing.Point(form.ClientSize.Width / 2, form.ClientSize.Height / 2)));
             X("mousemove " + middle.X + " " + middle.Y);
         }
 
