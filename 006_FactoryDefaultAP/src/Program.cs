@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
@@ -254,13 +255,13 @@ namespace FactoryDefaultAP
             WavMixers.Recording.DeviceId = Item.DeviceId;
             WaveLib.AudioMixer.MixerLines recLines = WavMixers.Recording.UserLines;
 
-            // Unparsable values fall back to 67 and 80. Parsed values are not clamped, so anything
-            // above 100 gives a scalar above 1.0.
+            // Unparsable values fall back to 67 and 80. A speaker value above 100 is taken as 100,
+            // since the scalar cannot pass 1.0.
             if (ushort.TryParse(iniFile.IniReadValue("AUDIO", "Speaker"), out iSpeakerVolume) == false) { iSpeakerVolume = (ushort)67; }
             if (ushort.TryParse(iniFile.IniReadValue("AUDIO", "MIC"), out iMICVolume) == false) { iMICVolume = (ushort)80; }
 
             // Percent to scalar: 67 becomes 0.67.
-            mmDevice.AudioEndpointVolume.MasterVolumeLevelScalar = (float)iSpeakerVolume / 100;
+            mmDevice.AudioEndpointVolume.MasterVolumeLevelScalar = (float)Math.Min(iSpeakerVolume, (ushort)100) / 100;
 
             // Only the first recording user line is adjusted. With no lines the microphone is left
             // as it is.
