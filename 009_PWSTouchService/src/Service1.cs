@@ -80,7 +80,9 @@ namespace PWSTouchService
             }
             catch (Exception ex)
             {
-                
+                // A library that fails to load stops the start, so the service is not reported
+                // running while it does nothing.
+                throw;
             }
             
 
@@ -94,8 +96,9 @@ namespace PWSTouchService
                 {
                     doWork = false;
                     // Abort ends the thread even while it sleeps, so stopping does not wait for
-                    // the two-second pause.
+                    // the two-second pause; Join waits until it has left any native call.
                     thread.Abort();
+                    thread.Join();
                 }
             }
             // Called after the worker is stopped so no native call runs once the library is torn
@@ -121,9 +124,8 @@ namespace PWSTouchService
                      RegistryKey myKeyAdvantechTouchMode = Registry.LocalMachine.OpenSubKey(keyName);
                      if (myKeyAdvantechTouchMode != null)
                      {
-                         // A missing value gives "Not found"; a non-string value makes the cast
-                         // throw, which the catch swallows.
-                         value = (string)myKeyAdvantechTouchMode.GetValue("TouchMode", "Not found");
+                         // A missing value gives "Not found"; a number is taken as its text.
+                         value = Convert.ToString(myKeyAdvantechTouchMode.GetValue("TouchMode", "Not found"));
                          myKeyAdvantechTouchMode.Close();
                      }
                  }
