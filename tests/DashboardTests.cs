@@ -24,10 +24,10 @@ namespace Tests
             return "<page" + n + "><name>Page " + n + "</name><normalimage></normalimage><selectimage></selectimage><totalwidgets>0</totalwidgets></page" + n + ">";
         }
 
-        Array Menus(int totalpages, string page2 = null)
+        Array Menus(int totalpages, string page2 = null, string declaration = "")
         {
             string layout = Path.Combine(box.Dir, "Layout.xml");
-            File.WriteAllText(layout, "<layout><form><name>Control Center</name><version>2.1</version></form><pages><totalpages>" + totalpages + "</totalpages>" + Page(1) + (page2 ?? Page(2)) + "</pages></layout>");
+            File.WriteAllText(layout, declaration + "<layout><form><name>Control Center</name><version>2.1</version></form><pages><totalpages>" + totalpages + "</totalpages>" + Page(1) + (page2 ?? Page(2)) + "</pages></layout>");
             Dashboard.Form1.LAYOUT_XML = layout;
             return (Array)Ui.Field(form = Ui.Show(() => new Dashboard.Form1()), "mAMenuArray");
         }
@@ -47,6 +47,40 @@ namespace Tests
             Menus(2, Page(2).Replace("<totalwidgets>0</totalwidgets>", "<totalwidgets>1</totalwidgets>" + widget));
             Ui.Click(Ui.Get(form, () => All(form).OfType<ANormalButton.NormalButton>().Single()));
             Assert.True(Ui.Within(5000, () => File.Exists(ran) && File.ReadAllText(ran).Trim() == tool + " --fast"));
+        }
+
+        [Fact]
+        public void ALayoutWithAnXmlDeclarationBuildsAUserControlAndTheWidgetsAfterIt()
+        {
+            // relativepath follows the exe's folder: up to the root, then down to the library.
+            string up = string.Concat(Application.StartupPath.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Select(d => "/.."));
+            string widgets = "<widget01><type>usercontrol</type><relativepath>" + up + typeof(AMenuButton.MenuButton).Assembly.Location + "</relativepath></widget01>"
+                + "<widget02><type>normalbutton</type><name>Tool</name></widget02>";
+            Menus(2, Page(2).Replace("<totalwidgets>0</totalwidgets>", "<totalwidgets>2</totalwidgets>" + widgets), "<?xml version=\"1.0\" encoding=\"utf-8\"?>");
+            Assert.Equal("Control Center V2.1", Ui.Get(form, () => form.Text));
+            Assert.Equal(1, Ui.Get(form, () => All(form).OfType<ANormalButton.NormalButton>().Count()));
+            Assert.Equal(3, Ui.Get(form, () => All(form).OfType<AMenuButton.MenuButton>().Count()));
+        }
+
+        [Fact]
+        public void APageThatCannotBeBuiltIsReportedAndTheFirstPageStillShows()
+        {
+            Assert.Equal("Can not find name node", ShowWithMessage("<layout><pages><totalpages>2</totalpages>" + Page(1) + "<page2></page2></pages></layout>"));
+            Array menus = (Array)Ui.Field(form, "mAMenuArray");
+            Assert.True(Ui.Within(5000, () => Ui.Get(form, () => Part<Panel>(menus.GetValue(0), "menuContent").Visible)));
+        }
+
+        /// <summary>Shows the Control Center over a layout whose loading shows a message; returns the message.</summary>
+        string ShowWithMessage(string layoutXml)
+        {
+            Dashboard.Form1 f = null;
+            string layout = Path.Combine(box.Dir, "Layout.xml");
+            File.WriteAllText(layout, layoutXml);
+            Dashboard.Form1.LAYOUT_XML = layout;
+            Ui.Run(() => f = new Dashboard.Form1());
+            Ui.Post(f.Show);
+            form = f;
+            return Ui.DismissMessage();
         }
 
         static System.Collections.Generic.IEnumerable<Control> All(Control c)
@@ -75,15 +109,8 @@ namespace Tests
         [Fact]
         public void TotalPagesOfSevenBuildsNoPageAndSaysSo()
         {
-            Dashboard.Form1 f = null;
-            string layout = Path.Combine(box.Dir, "Layout.xml");
-            File.WriteAllText(layout, "<layout><pages><totalpages>7</totalpages>" + Page(1) + "</pages></layout>");
-            Dashboard.Form1.LAYOUT_XML = layout;
-            Ui.Run(() => f = new Dashboard.Form1());
-            Ui.Post(f.Show);
-            form = f;
-            Assert.Equal("Total pages incorrect!", Ui.DismissMessage());
-            Assert.Null(Ui.Field(f, "mAMenuArray"));
+            Assert.Equal("Total pages incorrect!", ShowWithMessage("<layout><pages><totalpages>7</totalpages>" + Page(1) + "</pages></layout>"));
+            Assert.Null(Ui.Field(form, "mAMenuArray"));
         }
 
         [Fact]

@@ -90,7 +90,7 @@ namespace Dashboard
                 return;
             }
 
-            mRootNode = mXmlDocument.FirstChild;
+            mRootNode = mXmlDocument.DocumentElement;
             // With no version node the title still gets the " V" suffix, e.g. "Control Center V".
             string sVersion = string.Empty;
             XmlNode nodeForm = mRootNode.SelectSingleNode("form");
@@ -264,7 +264,6 @@ namespace Dashboard
                             if (nodeRelativePath != null)
                             {
                                 AddUserControl(panel, Application.StartupPath + nodeRelativePath.InnerText);
-                                return;
                             }
                             else
                             {
@@ -401,9 +400,9 @@ namespace Dashboard
 
                 panel.Controls.AddRange(list.ToArray());
             }
-            catch
+            catch (Exception ex)
             {
-
+                ShowErroMessage(ex.Message);
             }
         }
 
@@ -422,6 +421,9 @@ namespace Dashboard
         {
             foreach (AMenu m in mAMenuArray)
             {
+                // A page that failed to build has no button and is passed over.
+                if (m.menuButton == null)
+                    continue;
                 if (m.menuButton.PageIndex == pageindex)
                 {
                     m.menuButton.SelectButton(true);
