@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using F1_F5_HotKeyModeSetting;
 using Microsoft.Win32;
@@ -60,20 +61,39 @@ namespace Tests
         [Fact]
         public void ChangeKeyTakesTheNextKeyWithItsModifiersAndSaveClickedWritesIt()
         {
-            Open();
-            form.BeginInvoke(new Action(() => Ui.Control<Button>(form, "buttonChangeKey").PerformClick()));
-            Ui.PointAt("KeyMapForm");
-            Ui.X("keydown ctrl");
-            try
+            InKeyMapFormWithCtrlHeld(() =>
             {
                 File.AppendAllText(Path.Combine(box.State, "keyboard"), "65 down\n65 up\n");
                 Assert.True(Ui.Within(5000, () => Ui.Get(form, () => Ui.Control<TextBox>(form, "textBoxNewKey").Text) == "Ctrl + A"));
-            }
-            finally { Ui.X("keyup ctrl"); }
+            });
             // Save is clicked on the screen, as a user would: a window left disabled takes no click.
             Point save = Ui.Get(form, () => { Button b = Ui.Control<Button>(form, "buttonSave"); return b.PointToScreen(new Point(b.Width / 2, b.Height / 2)); });
             Ui.X("mousemove " + save.X + " " + save.Y + " click 1");
             Assert.True(Ui.Within(5000, () => Read(FrontKeys, "Key0") == "Ctrl + A"));
+        }
+
+        [Fact]
+        public void ChangeKeyWaitsPastTheModifierPressedFirstAndNamesTheClosingBracket()
+        {
+            InKeyMapFormWithCtrlHeld(() =>
+            {
+                // Left Ctrl comes through the hook first, then "]".
+                File.AppendAllText(Path.Combine(box.State, "keyboard"), "162 down\n");
+                Thread.Sleep(1000);
+                File.AppendAllText(Path.Combine(box.State, "keyboard"), "221 down\n221 up\n162 up\n");
+                Assert.True(Ui.Within(5000, () => Ui.Get(form, () => Ui.Control<TextBox>(form, "textBoxNewKey").Text) == "Ctrl + ]"));
+            });
+        }
+
+        /// <summary>Opens KeyMapForm through Change Key and runs the presses with Ctrl held on the display.</summary>
+        void InKeyMapFormWithCtrlHeld(Action press)
+        {
+            Open();
+            form.BeginInvoke(new Action(() => Ui.Control<Button>(form, "buttonChangeKey").PerformClick()));
+            Ui.PointAt("KeyMapForm");
+            Ui.X("keydown ctrl");
+            try { press(); }
+            finally { Ui.X("keyup ctrl"); }
         }
 
         [Fact]
@@ -99,6 +119,12 @@ namespace Tests
             Ui.Click(Ui.Control<Button>(form, "buttonSave"));
             Assert.Equal("Shift + F4", Read(FrontKeys, "Key2"));
             Assert.Equal("1", Read(FrontKeys, "Type2"));
+            // Clear, then Save, empties it.
+            Open();
+            Select(3);
+            Ui.Click(Ui.Control<Button>(form, "buttonClearKey"));
+            Ui.Click(Ui.Control<Button>(form, "buttonSave"));
+            Assert.Equal("", Read(FrontKeys, "Key2"));
         }
     }
 }

@@ -170,11 +170,12 @@ namespace F1_F5_HotKeyModeSetting
         //ButtonClearKeyClick
         private void buttonClearKey_Click(object sender, EventArgs e)
         {
-            // This only blanks the display and the pending key. Because an empty pending key is
-            // skipped on save, the saved key is not cleared.
+            // This blanks the display, the pending key and the current key, so that Save, which
+            // keeps the current key when no new key is pending, writes the key as empty.
             textBoxCurrentKey.Text = "";
             textBoxNewKey.Text = "";
             mTmpFunctionKey[mCurrentClickFunctionKey - 1] = "";
+            gFunctionKey[mCurrentClickFunctionKey - 1] = "";
         }
 
         //ButtonClearProgramClick

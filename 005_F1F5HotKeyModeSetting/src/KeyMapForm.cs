@@ -122,7 +122,7 @@ namespace F1_F5_HotKeyModeSetting
 
             new KeyCodeStruct("OemOpenBrackets", "[", "["),
             new KeyCodeStruct("OemOpenBrace", "{", "+["),
-            new KeyCodeStruct("OemCloaseBrackets", "]", "]"),
+            new KeyCodeStruct("OemCloseBrackets", "]", "]"),
             new KeyCodeStruct("OemCloseBrace", "}", "+]"),
             new KeyCodeStruct("Oem5", "\\", "\\"),
             new KeyCodeStruct("VerticalBar", "|", "+\\"),
@@ -226,7 +226,8 @@ namespace F1_F5_HotKeyModeSetting
             // Closing is cancelled and the form is only hidden, so the same instance, and its
             // captured text, stays readable through GetTextBoxString after the dialog ends. Load
             // runs only on the first Show, so a later Show of this instance does not hook again.
-            e.Cancel = true;
+            // An application exit or a Windows shutdown is let through.
+            e.Cancel = e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.WindowsShutDown;
             this.Hide();
         }
         private void gkh_KeyUp(object sender, KeyEventArgs e)
@@ -237,6 +238,10 @@ namespace F1_F5_HotKeyModeSetting
         }
         private void gkh_KeyDown(object sender, KeyEventArgs e)
         {
+            // A modifier alone starts a combination: it passes on, so that it shows as held, and
+            // the capture waits for the key it is held with.
+            if (new[] { Keys.ShiftKey, Keys.LShiftKey, Keys.RShiftKey, Keys.ControlKey, Keys.LControlKey, Keys.RControlKey, Keys.Menu, Keys.LMenu, Keys.RMenu }.Contains(e.KeyCode))
+                return;
             // The text is rebuilt on every press, so only the last key caught before closing
             // remains.
             textBoxKeyMap.Text = string.Empty;
@@ -260,8 +265,7 @@ namespace F1_F5_HotKeyModeSetting
                 }
             }
             // An unmapped key code gives an empty string, leaving only the modifier prefix, for
-            // example "Ctrl + ". Pressing a bare modifier such as LShiftKey is not in the table
-            // either.
+            // example "Ctrl + ".
             textBoxKeyMap.Text += GetKeyShow(e.KeyCode.ToString());
             e.Handled = true;
             // The first key down ends the capture: the form closes, which unhooks and hides it.

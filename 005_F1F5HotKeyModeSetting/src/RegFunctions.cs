@@ -47,6 +47,7 @@ namespace F1_F5_HotKeyModeSetting
                 {
                     throw new Exception("The registry key could not be generated!");
                 }
+                key.Close();
                 return true;
             }
             catch (Exception)
@@ -62,7 +63,7 @@ namespace F1_F5_HotKeyModeSetting
         {
             try
             {
-                // The opened key is only tested for null; it is never disposed.
+                // The opened key is only tested for null, then closed.
                 RegistryKey key = parentKey.OpenSubKey(subKey);
                 if (key == null)
                 {
@@ -70,6 +71,7 @@ namespace F1_F5_HotKeyModeSetting
                 }
                 else
                 {
+                    key.Close();
                     return true;
                 }
             }
@@ -89,7 +91,8 @@ namespace F1_F5_HotKeyModeSetting
                 // merely because the path is absent.
                 RegistryKey key = parentKey.OpenSubKey(subKey, true);
                 if (key == null) key = parentKey.CreateSubKey(subKey);
-                key.SetValue(valueName, value);
+                using (key)
+                    key.SetValue(valueName, value);
                 return true;
             }
             catch (Exception ex)
@@ -106,7 +109,8 @@ namespace F1_F5_HotKeyModeSetting
             {
                 RegistryKey key = parentKey.OpenSubKey(subKey, true);
                 if (key == null) key = parentKey.CreateSubKey(subKey);
-                key.SetValue(valueName, value);
+                using (key)
+                    key.SetValue(valueName, value);
                 return true;
             }
             catch (Exception)
@@ -128,7 +132,9 @@ namespace F1_F5_HotKeyModeSetting
                 if (key == null) key = parentKey.CreateSubKey(subKey);
                 // A value stored as a non-string type makes this cast throw, which lands in the
                 // catch block and returns null.
-                string str = (string)key.GetValue(valueName);
+                string str;
+                using (key)
+                    str = (string)key.GetValue(valueName);
                 if (str == null)
                 {
                     str = string.Empty;
@@ -152,7 +158,9 @@ namespace F1_F5_HotKeyModeSetting
                 if (key == null) key = parentKey.CreateSubKey(subKey);
                 // A missing value reads as 0, while -1 is returned only on error. Because of this,
                 // callers cannot tell a stored 0 from an absent value.
-                int value = Convert.ToInt32(key.GetValue(valueName, 0));
+                int value;
+                using (key)
+                    value = Convert.ToInt32(key.GetValue(valueName, 0));
                 return value;
             }
             catch (Exception)
@@ -171,7 +179,9 @@ namespace F1_F5_HotKeyModeSetting
                 // Only the strings "true" or "false" in any casing parse; any other text, or a
                 // non-string value, falls into the catch block and gives false silently, with no
                 // message box.
-                string str = (string)key.GetValue(valueName, "false");
+                string str;
+                using (key)
+                    str = (string)key.GetValue(valueName, "false");
                 bool value = Boolean.Parse(str);
                 return value;
             }
