@@ -76,7 +76,7 @@ namespace Key_Service
         /// On newer Windows bit 0 of the returned state is read as "rotation locked" (see the
         /// constructor); the call is only made off Windows 7.
         /// </summary>
-        [DllImport("User32.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("User32.dll")]
         public static extern bool GetAutoRotationState(out int ARState);
 
         const int KEYEVENTF_EXTENDEDKEY = 1;
@@ -208,6 +208,8 @@ namespace Key_Service
             // The flag alone could leave the thread waiting in Sleep for up to a second, so the
             // thread is also aborted and joined before the reference is cleared.
             mbStopThread = true;
+            if (AccSensor != null)
+                AccSensor.DataUpdated -= new SensorDataUpdatedEventHandler(DataUpdatedHandler);
 
             if (mUpdateThread != null)
             {

@@ -12,6 +12,7 @@ namespace Key_Service
     public class BrightnessOSD : Form
     {
         private bool mbStopThread = false;
+        private readonly object mLock = new object();
         bool mbUpdateThread = false;
         int mCountDown = 0;
         int lastBrightnee = int.MaxValue;
@@ -34,8 +35,11 @@ namespace Key_Service
         {
             advColorBar1.Value = value;
             Show();
-            mCountDown = 50;
-            mbUpdateThread = true;
+            lock (mLock)
+            {
+                mCountDown = 50;
+                mbUpdateThread = true;
+            }
         }
 
         /// <summary>
@@ -45,15 +49,23 @@ namespace Key_Service
         {
             while (!mbStopThread)
             {
-                if (mbUpdateThread)
+                // The count and the flag change under the lock that SetBrightness takes, so a new
+                // count is not lost to a tick; the hide itself runs outside it.
+                bool bHide = false;
+                lock (mLock)
                 {
-                    mCountDown--;
-                    if (mCountDown == 0)
+                    if (mbUpdateThread)
                     {
-                        ShowForm(false);
-                        mbUpdateThread = false;
+                        mCountDown--;
+                        if (mCountDown == 0)
+                        {
+                            bHide = true;
+                            mbUpdateThread = false;
+                        }
                     }
                 }
+                if (bHide)
+                    ShowForm(false);
                 System.Threading.Thread.Sleep(10);
             }
         }
@@ -72,8 +84,9 @@ namespace Key_Service
                 {
                     this.Show();
                 }
-                else
+                else if (!mbUpdateThread)
                 {
+                    // A show that came after the worker asked for this hide keeps the window up.
                     this.Hide();
                 }
             }

@@ -267,6 +267,7 @@ namespace Key_Service
                 process.StartInfo.FileName = executeProgram;
                 process.StartInfo.Arguments = executeParameter;
                 process.Start();
+                process.Dispose();
             }
         }
 
@@ -322,7 +323,8 @@ namespace Key_Service
             // the base key, so they reach the target as literal text.
             for (int i = 0; i < stringBuilder.Length; i++)
             {
-                string sKey = stringBuilder[i].ToString();
+                // The table labels the space bar "Space".
+                string sKey = stringBuilder[i] == ' ' ? "Space" : stringBuilder[i].ToString();
                 foreach (KeyCodeStruct keyCodeStruct in gKeyCodeStructArray)
                 {
                     if (sKey == keyCodeStruct.sKeyShow)

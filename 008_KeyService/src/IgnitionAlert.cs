@@ -91,7 +91,9 @@ namespace Key_Service
                 if (--countdownSeconds < 0)
                 {
                     // Marshals to the UI thread itself, so calling it from this worker is allowed.
+                    // The shutdown is asked for once, and the countdown ends there.
                     btnOK_Click(null, null);
+                    break;
                 }
                 Thread.Sleep(1000);
             }

@@ -166,9 +166,11 @@ namespace Key_Service
 
             if (WWANInterface == WWANInterfaceType.COM)
             {
+                // The port is probed under the lock that the proximity commands take.
                 if (!GetWWAN_Name)
                 {
-                    CheckCOM();
+                    lock (lockObject)
+                        CheckCOM();
                 }
                 else
                 {
@@ -177,7 +179,8 @@ namespace Key_Service
                     // its port go.
                     if (deviceType == DeviceType.PWD_872)
                     {
-                        CheckCOM();
+                        lock (lockObject)
+                            CheckCOM();
                     }
                     if (IsCOMOpen && deviceType == DeviceType.PWD_870)
                         CloseCOM();
@@ -195,7 +198,8 @@ namespace Key_Service
                 else if (WWANInterface == WWANInterfaceType.COM)
                 {
                     if (IsCOMOpen && IsWWANReady)
-                        moduleName = GetWWANModuleName_COM(deviceType);
+                        lock (lockObject)
+                            moduleName = GetWWANModuleName_COM(deviceType);
                 }
 
                 // The name is written to the registry only when it is not empty, and only then
@@ -363,7 +367,7 @@ namespace Key_Service
         /// </summary>
         private void ATcmdThread(object cmd)
         {
-            if (!IsCOMOpen && !IsWWANReady)
+            if (!IsCOMOpen || !IsWWANReady)
                 return;
 
             lock (lockObject)
@@ -398,6 +402,8 @@ namespace Key_Service
             // Only one copy runs: a second process with the same name closes itself straight away.
             if (Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Length > 1)
             {
+                // The running copy keeps register 183; FormClosing leaves it alone.
+                IsRunning = true;
                 this.Close();
             }
             this.Hide();
@@ -428,8 +434,9 @@ namespace Key_Service
             }
 
             // The register written with 1 at startup is reset before the I/O library is
-            // deinitialized.
-            ADV_IOPORT_LOCK_WriteData(183, 0);
+            // deinitialized, unless another copy runs on.
+            if (!IsRunning)
+                ADV_IOPORT_LOCK_WriteData(183, 0);
             ADV_IOPORT_LOCK_DEINITIALIZE();
         }
 
@@ -654,8 +661,10 @@ namespace Key_Service
             if (!tool.HasExited)
             {
                 tool.Kill();
+                tool.Dispose();
                 return false;
             }
+            tool.Dispose();
             return true;
         }
 

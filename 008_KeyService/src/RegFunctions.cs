@@ -33,6 +33,7 @@ namespace Key_Service
                     throw new Exception("The registry key could not be generated!");
                 }
 
+                newKey.Close();
                 return true;
             }
             catch (Exception)
@@ -49,13 +50,14 @@ namespace Key_Service
         {
             try
             {
-                // The opened key is not disposed here; only whether it is null matters.
+                // Only whether the opened key is null matters; it is closed straight away.
                 RegistryKey tempKey = parentKey.OpenSubKey(subKey);
                 if (tempKey == null)
                 {
                     return false;
                 }
 
+                tempKey.Close();
                 return true;
             }
             catch (Exception)
@@ -79,7 +81,8 @@ namespace Key_Service
                 if (myKey == null)
                     myKey = parentKey.CreateSubKey(subKey);
 
-                myKey.SetValue(valueName, value);
+                using (myKey)
+                    myKey.SetValue(valueName, value);
                 return true;
             }
             catch (Exception e)
@@ -101,7 +104,8 @@ namespace Key_Service
                 if (myKey == null)
                     myKey = parentKey.CreateSubKey(subKey);
 
-                myKey.SetValue(valueName, value);
+                using (myKey)
+                    myKey.SetValue(valueName, value);
                 return true;
             }
             catch (Exception)
@@ -126,7 +130,9 @@ namespace Key_Service
                 if (myKey == null)
                     myKey = parentKey.CreateSubKey(subKey);
 
-                string str = (string)myKey.GetValue(valueName);
+                string str;
+                using (myKey)
+                    str = (string)myKey.GetValue(valueName);
                 if (str == null)
                 {
                     str = string.Empty;
@@ -159,7 +165,9 @@ namespace Key_Service
 
                 // A missing value reads as 0, and -1 is returned only on failure, so 0 cannot tell
                 // "unset" apart from a stored zero.
-                int value = Convert.ToInt32(myKey.GetValue(valueName, 0));
+                int value;
+                using (myKey)
+                    value = Convert.ToInt32(myKey.GetValue(valueName, 0));
                 return value;
             }
             catch (Exception)
@@ -183,7 +191,9 @@ namespace Key_Service
 
                 // The value must be stored as the string "true" or "false"; a DWORD, or any other
                 // text, throws and comes back as false with no message.
-                string temp = (string)myKey.GetValue(valueName, "false");
+                string temp;
+                using (myKey)
+                    temp = (string)myKey.GetValue(valueName, "false");
                 return bool.Parse(temp);
             }
             catch (Exception)

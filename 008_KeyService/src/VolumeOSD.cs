@@ -17,6 +17,8 @@ namespace Key_Service
             // The countdown thread is started here and runs for the lifetime of the form, whether
             // it is shown or hidden.
             mUpdateThread = new System.Threading.Thread(UpdateInformation);
+            // A background thread does not hold the process open if the form is never closed.
+            mUpdateThread.IsBackground = true;
             mbStopThread = false;
             mUpdateThread.Start();
         }
@@ -36,8 +38,11 @@ namespace Key_Service
             Show();
             // Set the count before raising the flag, so the thread never counts down a stale value
             // once it sees the flag.
-            mCountDown = 50;
-            mbUpdateThread = true;
+            lock (mLock)
+            {
+                mCountDown = 50;
+                mbUpdateThread = true;
+            }
         }
 
         private void VolumeOSD_FormClosing(object sender, FormClosingEventArgs e)
@@ -66,6 +71,7 @@ namespace Key_Service
         }
 
         private bool mbStopThread = false;
+        private readonly object mLock = new object();
         bool mbUpdateThread = false;
         int mCountDown = 0;
 
@@ -76,17 +82,25 @@ namespace Key_Service
         {
             while (!mbStopThread)
             {
-                if (mbUpdateThread)
+                // The count and the flag change under the lock that SetVolume takes, so a new
+                // count is not lost to a tick; the hide itself runs outside it.
+                bool bHide = false;
+                lock (mLock)
                 {
-                    mCountDown--;
-                    // The hide fires only when the count lands exactly on zero, and the count is
-                    // touched only while the flag is set.
-                    if (mCountDown == 0)
+                    if (mbUpdateThread)
                     {
-                        ShowForm(false);
-                        mbUpdateThread = false;
+                        mCountDown--;
+                        // The hide fires only when the count lands exactly on zero, and the count
+                        // is touched only while the flag is set.
+                        if (mCountDown == 0)
+                        {
+                            bHide = true;
+                            mbUpdateThread = false;
+                        }
                     }
                 }
+                if (bHide)
+                    ShowForm(false);
                 System.Threading.Thread.Sleep(10);
             }
         }
@@ -108,8 +122,9 @@ namespace Key_Service
                 {
                     this.Show();
                 }
-                else
+                else if (!mbUpdateThread)
                 {
+                    // A show that came after the worker asked for this hide keeps the window up.
                     this.Hide();
                 }
             }
@@ -117,6 +132,8 @@ namespace Key_Service
 
         protected override void Dispose(bool disposing)
         {
+            // A form disposed without closing stops its thread too.
+            mbStopThread = true;
             if (disposing && (components != null))
             {
                 components.Dispose();
