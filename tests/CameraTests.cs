@@ -139,6 +139,34 @@ namespace Tests
         }
 
         [Fact]
+        public void TwoCamerasWithNoRearPidAreBothListedOnAModelPoweredAlready()
+        {
+            // Both modules on: no two-second wait before the cameras are listed.
+            box.SetState("cameras", "Cam A|usb#vid_0c45&pid_6366#1|640x480|\nCam B|usb#vid_0c45&pid_6367#1|640x480|\n");
+            Start("60");
+            Assert.False(camera.HasExited, "the program ended");
+            File.AppendAllText(Path.Combine(box.State, "keyboard"), "44 down\n44 up\n");
+            Snapshot("*.jpg").Dispose();
+        }
+
+        [Fact]
+        public void ARecordingThatCannotBeWrittenStopsAndSaysSo()
+        {
+            Start("00");
+            Directory.Delete(Dir("Video"), true);
+            File.WriteAllText(Dir("Video"), "");
+            Click(3);
+            // The message box says why; its OK is clicked.
+            Match ok = null;
+            Assert.True(Ui.Within(10000, () => (ok = Regex.Match(Windows(), @"""OK"": \(\)\s+\d+x\d+\+\d+\+\d+\s+\+(\d+)\+(\d+)")).Success), "no message");
+            Ui.X("mousemove " + (int.Parse(ok.Groups[1].Value) + 40) + " " + (int.Parse(ok.Groups[2].Value) + 10) + " click 1");
+            Thread.Sleep(1000);
+            // The snapshot button works again.
+            Click(2);
+            Snapshot("*.jpg").Dispose();
+        }
+
+        [Fact]
         public void FlashOnSetsBit40InBothIspRegistersAndOffClearsIt()
         {
             box.SetState("ACamDll", "device0=0C45:5650\n22=03\n20=01\n");

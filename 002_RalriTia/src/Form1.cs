@@ -128,6 +128,7 @@ namespace RalriTia
         private bool mbRearCamOldStatus = false;
         private int mSnapShotScanCode = 0;
         private bool mbACamDllInitial = false;
+        private bool mbALCInitial = false;
         private bool mbFlashStatus = false;
 
         private Thread InitCameraThread;
@@ -291,7 +292,8 @@ namespace RalriTia
             }
             // Camera power-up and driver initialisation run on a pool thread because
             // TryOpenCameraModule can sleep for two seconds. All control access is marshalled back
-            // through Invoke.
+            // through Invoke, which needs the window handle, so it is made first.
+            CreateHandle();
             ThreadPool.QueueUserWorkItem(
                 (object o) =>
                 {
@@ -312,6 +314,7 @@ namespace RalriTia
                     // for the rest of the cameras
                     if (ALC_Initialization() == 0)
                     {
+                        mbALCInitial = true;
                         Int16 VID = 0;
                         Int16 PID = 0;
                         if (ALC_GetPIDVID(ref VID, ref PID))
@@ -525,9 +528,8 @@ namespace RalriTia
                 TryCloseCameraModule();
                 SELNOVIA_IOPORT_LOCK_DEINITIALIZE();
 
-                // The ALC library is uninitialised only when mbACamDllInitial is set. On the
-                // PWD_872 that flag can come from the Sunplus init alone.
-                if (mbACamDllInitial)
+                // The ALC library is uninitialised when its initialisation succeeded.
+                if (mbALCInitial)
                     ALC_UnInitialization();
 
                 if (Global.mDeviceType == DeviceType.PWD_872)
@@ -622,7 +624,7 @@ namespace RalriTia
                 cbxCamResolution.Items.Clear();
                 foreach (VideoCapabilities vc in mRalriTia.GetVideoCapabilities())
                 {
-                    if (!cbxCamResolution.Items.Contains(vc.FrameSize))
+                    if (!cbxCamResolution.Items.Contains(string.Format("{0} x {1}", vc.FrameSize.Width, vc.FrameSize.Height)))
                         cbxCamResolution.Items.Add(string.Format("{0} x {1}", vc.FrameSize.Width, vc.FrameSize.Height));
                 }
                 // update SnapShot Resolution
@@ -723,7 +725,7 @@ namespace RalriTia
         /// While recording, the snapshot and settings buttons are locked, and so is camera
         /// switching on models with a front camera. All of them are unlocked when recording stops.
         /// </summary>
-        private void pictureBox_Record_Click(object sender, EventArgs e)
+        internal void pictureBox_Record_Click(object sender, EventArgs e)
         {
             if (mRecord)
             {
@@ -818,6 +820,7 @@ namespace RalriTia
             {
                 MessageBox.Show("SetWindowPos Failed");
             }
+            app.Dispose();
 
         }
 
@@ -996,7 +999,9 @@ namespace RalriTia
                                 }
                             }
                         }
-                        if (bRearCam)
+                        // A device that finds its slot taken goes to the other one, so both
+                        // are filled when neither or both are rear cameras.
+                        if ((bRearCam && cameraNames[0] == null) || cameraNames[1] != null)
                         {
                             cameraNames[0] = VideoCaptureDevice.Name;
                         }

@@ -2,6 +2,7 @@ using AForge.Video;
 using AForge.Video.DirectShow;
 using AForge.Video.FFMPEG;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -20,9 +21,9 @@ namespace RalriTia
 		{
 		}
 
-		private Queue<Bitmap> mDisplayFrames = new Queue<Bitmap>();
+		private ConcurrentQueue<Bitmap> mDisplayFrames = new ConcurrentQueue<Bitmap>();
 
-		private Queue<Bitmap> mRecordFrames = new Queue<Bitmap>();
+		private ConcurrentQueue<Bitmap> mRecordFrames = new ConcurrentQueue<Bitmap>();
 
 		private PictureBox mDisplay;
 
@@ -45,6 +46,8 @@ namespace RalriTia
 		private bool mIsDisplay = false;
 
 		private bool mIsRecording = false;
+
+		private Thread mRecordThread;
 
 		private int mShowRecordMarkerCount = 0;
 
@@ -150,7 +153,14 @@ namespace RalriTia
 
 		public void actualizar()
 		{
-			this.mDisplay.Image = this.imagen;
+			// The picture it replaces is let go, once no longer shown.
+			Bitmap bitmap = this.imagen;
+			Image image = this.mDisplay.Image;
+			this.mDisplay.Image = bitmap;
+			if (image != null && image != bitmap)
+			{
+				image.Dispose();
+			}
 		}
 
 		private void DoDisplay()
@@ -161,7 +171,8 @@ namespace RalriTia
 				{
 					if (this.mDisplayFrames.Count > 0)
 					{
-						Bitmap bitmap = this.mDisplayFrames.Dequeue();
+						Bitmap bitmap;
+						this.mDisplayFrames.TryDequeue(out bitmap);
 						// Orientations 2 and 4 turn a quarter in opposite directions, swapped for
 						// the front camera. 3 turns the frame upside down, and any other value
 						// leaves it as is.
@@ -194,6 +205,7 @@ namespace RalriTia
 						// The picture box receives a clone, and the assignment is posted to the UI
 						// thread because this loop runs on a worker thread.
 						this.imagen = (Bitmap)bitmap.Clone();
+						bitmap.Dispose();
 						this.mDisplay.BeginInvoke(new RalriTia.delegado(this.actualizar));
 					}
 					else
@@ -230,7 +242,7 @@ namespace RalriTia
 					int x = bitmap.Width - 200;
 					int y = bitmap.Height - 30;
 					Bitmap bitmap2 = (Bitmap)bitmap.Clone();
-					Graphics graphics = Graphics.FromImage(bitmap2);
+					using (Graphics graphics = Graphics.FromImage(bitmap2))
 					using (Font font = new Font("Tahoma", 10f, FontStyle.Bold))
 					{
 						graphics.DrawString(DateTime.Now.ToString(), font, Brushes.Green, new Point(x, y));
@@ -247,9 +259,9 @@ namespace RalriTia
 
 		private void DoRecord()
 		{
+			VideoFileWriter videoFileWriter = null;
 			try
 			{
-				VideoFileWriter videoFileWriter = null;
 				DateTime dateTime = DateTime.MinValue;
 				do
 				{
@@ -274,12 +286,14 @@ namespace RalriTia
 								"_",
 								DateTime.Now.ToString("yyyyMMddHHmmss"),
 								".avi"
-							}), this.mWidth, this.mHeight, 12);
-							// Files are written at 12 frames per second and named path, name, "_"
-							// and a second-precision timestamp.
+							}), this.mWidth, this.mHeight, (this.mCamera.VideoResolution != null) ? this.mCamera.VideoResolution.AverageFrameRate : 12);
+							// Files are written at the camera's frame rate (12 frames per second when
+							// it has none set) and named path, name, "_" and a second-precision
+							// timestamp.
 							dateTime = DateTime.Now;
 						}
-						Bitmap bitmap = this.mRecordFrames.Dequeue();
+						Bitmap bitmap;
+						this.mRecordFrames.TryDequeue(out bitmap);
 						videoFileWriter.WriteVideoFrame(bitmap);
 						Thread.Sleep(1);
 					}
@@ -291,7 +305,23 @@ namespace RalriTia
 					}
 				}
 				while (this.mIsRecording);
-				// The last file is closed only after the loop sees the flag cleared.
+			}
+			catch (Exception ex)
+			{
+				// A failed open or write ends the recording as the Record button would, and says why.
+				if (this.mIsRecording)
+				{
+					this.mIsRecording = false;
+					this.mForm1.BeginInvoke(new Action(() =>
+					{
+						this.mForm1.pictureBox_Record_Click(this, EventArgs.Empty);
+						MessageBox.Show(ex.Message);
+					}));
+				}
+			}
+			try
+			{
+				// The last file is closed once the loop sees the flag cleared, or has failed.
 				if (videoFileWriter != null)
 				{
 					videoFileWriter.Close();
@@ -307,17 +337,29 @@ namespace RalriTia
 		{
 			if (!this.mIsRecording)
 			{
+				// The last recording's thread ends first, and the frames it left are dropped, so
+				// one writer takes the queue and the new file starts with new frames.
+				if (this.mRecordThread != null)
+				{
+					this.mRecordThread.Join();
+				}
+				Bitmap stale;
+				while (this.mRecordFrames.TryDequeue(out stale))
+				{
+					stale.Dispose();
+				}
 				// The flag is set before the thread starts so DoRecord's loop keeps running after
 				// its first pass.
 				this.mIsRecording = true;
-				Thread thread = new Thread(new ThreadStart(this.DoRecord));
-				thread.Start();
+				this.mRecordThread = new Thread(new ThreadStart(this.DoRecord));
+				this.mRecordThread.Start();
 			}
 		}
 
 		public void StopRecording()
 		{
-			// Only clears the flag. Frames still queued when DoRecord exits are not written.
+			// Only clears the flag. Frames still queued when DoRecord exits are not written;
+			// the next StartRecording drops them.
 			this.mIsRecording = false;
 		}
 
@@ -356,7 +398,7 @@ namespace RalriTia
 			Bitmap bitmap = (Bitmap)eventArgs.Frame.Clone();
 			int x = bitmap.Width - 200;
 			int y = bitmap.Height - 30;
-			Graphics graphics = Graphics.FromImage(bitmap);
+			using (Graphics graphics = Graphics.FromImage(bitmap))
 			using (Font font = new Font("Tahoma", 10f, FontStyle.Bold))
 			{
 				graphics.DrawString(DateTime.Now.ToString(), font, Brushes.Green, new Point(x, y));
@@ -382,7 +424,7 @@ namespace RalriTia
 					Bitmap bitmap = (Bitmap)this.mDisplay.Image.Clone();
 					int x = bitmap.Width - 200;
 					int y = bitmap.Height - 30;
-					Graphics graphics = Graphics.FromImage(bitmap);
+					using (Graphics graphics = Graphics.FromImage(bitmap))
 					using (Font font = new Font("Tahoma", 10f, FontStyle.Bold))
 					{
 						graphics.DrawString(DateTime.Now.ToString(), font, Brushes.Green, new Point(x, y));
@@ -427,7 +469,7 @@ namespace RalriTia
 					"_",
 					DateTime.Now.ToString("yyyyMMddHHmmss"),
 					".bmp"
-				}));
+				}), ImageFormat.Bmp);
 			}
 			catch (Exception)
 			{

@@ -64,7 +64,10 @@ namespace AForge.Video.DirectShow
     public class VideoCapabilities
     {
         internal VideoCapabilities(Size size) { FrameSize = size; }
+        /// <summary>The time between two frames of a started device, in milliseconds.</summary>
+        internal const int FrameInterval = 83;
         public Size FrameSize { get; private set; }
+        public int AverageFrameRate { get { return 1000 / FrameInterval; } }
     }
 
     public class VideoCaptureDevice
@@ -138,7 +141,7 @@ namespace AForge.Video.DirectShow
                         Raise(SnapshotFrame, SnapshotResolution.FrameSize);
                 }
                 frameNumber++;
-                Thread.Sleep(83);
+                Thread.Sleep(AForge.Video.DirectShow.VideoCapabilities.FrameInterval);
             }
         }
 
