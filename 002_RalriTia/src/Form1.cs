@@ -624,8 +624,9 @@ namespace RalriTia
                 cbxCamResolution.Items.Clear();
                 foreach (VideoCapabilities vc in mRalriTia.GetVideoCapabilities())
                 {
-                    if (!cbxCamResolution.Items.Contains(string.Format("{0} x {1}", vc.FrameSize.Width, vc.FrameSize.Height)))
-                        cbxCamResolution.Items.Add(string.Format("{0} x {1}", vc.FrameSize.Width, vc.FrameSize.Height));
+                    string size = string.Format("{0} x {1}", vc.FrameSize.Width, vc.FrameSize.Height);
+                    if (!cbxCamResolution.Items.Contains(size))
+                        cbxCamResolution.Items.Add(size);
                 }
                 // update SnapShot Resolution
                 mSetupForm.ComboBox_SnapResolution.Items.Clear();

@@ -166,11 +166,9 @@ namespace Key_Service
 
             if (WWANInterface == WWANInterfaceType.COM)
             {
-                // The port is probed under the lock that the proximity commands take.
                 if (!GetWWAN_Name)
                 {
-                    lock (lockObject)
-                        CheckCOM();
+                    CheckCOM();
                 }
                 else
                 {
@@ -179,8 +177,7 @@ namespace Key_Service
                     // its port go.
                     if (deviceType == DeviceType.PWD_872)
                     {
-                        lock (lockObject)
-                            CheckCOM();
+                        CheckCOM();
                     }
                     if (IsCOMOpen && deviceType == DeviceType.PWD_870)
                         CloseCOM();
@@ -699,29 +696,33 @@ namespace Key_Service
         private void CheckCOM()
         {
             string comPort = GetWWAN_COMPortName();
-            if (comPort == null)
+            // The port is opened and probed under the lock that the proximity commands take.
+            lock (lockObject)
             {
-                IsCOMOpen = false;
-                IsWWANReady = false;
-            }
-            else
-            {
-                if (!IsCOMOpen)
+                if (comPort == null)
                 {
-                    if (!OpenCOM(comPort))
-                    {
-                        IsCOMOpen = false;
-                        return;
-                    }
-                    IsCOMOpen = true;
-                }
-
-                // Once the modem has answered, IsWWANReady stays true while the port remains open;
-                // CloseCOM is what clears it.
-                if (CheckWWANReady() || IsWWANReady)
-                    IsWWANReady = true;
-                else
+                    IsCOMOpen = false;
                     IsWWANReady = false;
+                }
+                else
+                {
+                    if (!IsCOMOpen)
+                    {
+                        if (!OpenCOM(comPort))
+                        {
+                            IsCOMOpen = false;
+                            return;
+                        }
+                        IsCOMOpen = true;
+                    }
+
+                    // Once the modem has answered, IsWWANReady stays true while the port remains
+                    // open; CloseCOM is what clears it.
+                    if (CheckWWANReady() || IsWWANReady)
+                        IsWWANReady = true;
+                    else
+                        IsWWANReady = false;
+                }
             }
         }
 
