@@ -483,7 +483,7 @@ namespace RalriTia
             { 
                 alFiles.AddRange(Directory.GetFiles(Global.mSnapshotPath, ext));
             }
-            string[] MyFiles = (string[])alFiles.ToArray(typeof(string)); ;
+            string[] MyFiles = (string[])alFiles.ToArray(typeof(string));
 
             // With an empty folder nothing changes, and the clipboard flag stays unarmed.
             if (MyFiles.Count() > 0)

@@ -70,12 +70,10 @@ namespace RalriTia
 			this.mCamera = new VideoCaptureDevice(monikerString);
 			this.mCamera.NewFrame += this.cam_NewFrame;
 			this.mVideoCapabilities = this.mCamera.VideoCapabilities;
-			VideoCapabilities[] array = this.mVideoCapabilities;
 			// Picks the last capability whose width is 640. If none matches, the device's default
 			// resolution stays.
-			for (int i = 0; i < array.Length; i++)
+			foreach (VideoCapabilities videoCapabilities in this.mVideoCapabilities)
 			{
-				VideoCapabilities videoCapabilities = array[i];
 				if (videoCapabilities.FrameSize.Width == 640)
 				{
 					this.mCamera.VideoResolution = videoCapabilities;
@@ -178,7 +176,7 @@ namespace RalriTia
 						// leaves it as is.
 						switch (this.mOrientation)
 						{
-						case 2u:
+						case 2:
 							if (this.mFrontCam)
 							{
 								bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
@@ -188,10 +186,10 @@ namespace RalriTia
 								bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
 							}
 							break;
-						case 3u:
+						case 3:
 							bitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
 							break;
-						case 4u:
+						case 4:
 							if (this.mFrontCam)
 							{
 								bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
@@ -271,7 +269,7 @@ namespace RalriTia
 						// passed since the last open. With a split time of 10, files roll over
 						// after 11 minutes. Starting from MinValue makes the first queued frame
 						// open a file.
-						if ((DateTime.Now - dateTime).TotalMinutes > (double)(Global.mVideoSplitTime + 1))
+						if ((DateTime.Now - dateTime).TotalMinutes > Global.mVideoSplitTime + 1)
 						{
 							if (videoFileWriter != null)
 							{
@@ -279,14 +277,7 @@ namespace RalriTia
 								videoFileWriter.Dispose();
 							}
 							videoFileWriter = new VideoFileWriter();
-							videoFileWriter.Open(string.Concat(new string[]
-							{
-								Global.mVideoPath,
-								Global.mVideoName,
-								"_",
-								DateTime.Now.ToString("yyyyMMddHHmmss"),
-								".avi"
-							}), this.mWidth, this.mHeight, (this.mCamera.VideoResolution != null) ? this.mCamera.VideoResolution.AverageFrameRate : 12);
+							videoFileWriter.Open(Global.mVideoPath + Global.mVideoName + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".avi", this.mWidth, this.mHeight, (this.mCamera.VideoResolution != null) ? this.mCamera.VideoResolution.AverageFrameRate : 12);
 							// Files are written at the camera's frame rate (12 frames per second when
 							// it has none set) and named path, name, "_" and a second-precision
 							// timestamp.
@@ -462,14 +453,7 @@ namespace RalriTia
 			try
 			{
 				// Names have second precision, so two snapshots in the same second share one path.
-				bitmap.Save(string.Concat(new string[]
-				{
-					Global.mSnapshotPath,
-					Global.mSnapshotName,
-					"_",
-					DateTime.Now.ToString("yyyyMMddHHmmss"),
-					".bmp"
-				}), ImageFormat.Bmp);
+				bitmap.Save(Global.mSnapshotPath + Global.mSnapshotName + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".bmp", ImageFormat.Bmp);
 			}
 			catch (Exception)
 			{
@@ -489,42 +473,21 @@ namespace RalriTia
 				{
 					EncoderParameter encoderParameter = new EncoderParameter(quality, 25L);
 					encoderParameters.Param[0] = encoderParameter;
-					bitmap.Save(string.Concat(new string[]
-					{
-						Global.mSnapshotPath,
-						Global.mSnapshotName,
-						"_",
-						DateTime.Now.ToString("yyyyMMddHHmmss"),
-						".jpg"
-					}), encoderInfo, encoderParameters);
+					bitmap.Save(Global.mSnapshotPath + Global.mSnapshotName + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".jpg", encoderInfo, encoderParameters);
 					encoderParameter.Dispose();
 				}
 				else if (Global.mSnapshotQuality == 1)
 				{
 					EncoderParameter encoderParameter = new EncoderParameter(quality, 50L);
 					encoderParameters.Param[0] = encoderParameter;
-					bitmap.Save(string.Concat(new string[]
-					{
-						Global.mSnapshotPath,
-						Global.mSnapshotName,
-						"_",
-						DateTime.Now.ToString("yyyyMMddHHmmss"),
-						".jpg"
-					}), encoderInfo, encoderParameters);
+					bitmap.Save(Global.mSnapshotPath + Global.mSnapshotName + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".jpg", encoderInfo, encoderParameters);
 					encoderParameter.Dispose();
 				}
 				else
 				{
 					EncoderParameter encoderParameter = new EncoderParameter(quality, 75L);
 					encoderParameters.Param[0] = encoderParameter;
-					bitmap.Save(string.Concat(new string[]
-					{
-						Global.mSnapshotPath,
-						Global.mSnapshotName,
-						"_",
-						DateTime.Now.ToString("yyyyMMddHHmmss"),
-						".jpg"
-					}), encoderInfo, encoderParameters);
+					bitmap.Save(Global.mSnapshotPath + Global.mSnapshotName + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".jpg", encoderInfo, encoderParameters);
 					encoderParameter.Dispose();
 				}
 			}
@@ -535,23 +498,14 @@ namespace RalriTia
 
 		private void SnapshotPNG(Bitmap bitmap)
 		{
-			bitmap.Save(string.Concat(new string[]
-			{
-				Global.mSnapshotPath,
-				Global.mSnapshotName,
-				"_",
-				DateTime.Now.ToString("yyyyMMddHHmmss"),
-				".png"
-			}), ImageFormat.Png);
+			bitmap.Save(Global.mSnapshotPath + Global.mSnapshotName + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png", ImageFormat.Png);
 		}
 
 		private static ImageCodecInfo GetEncoderInfo(string mimeType)
 		{
 			// Returns null when no installed encoder has the MIME type.
-			ImageCodecInfo[] imageEncoders = ImageCodecInfo.GetImageEncoders();
-			for (int i = 0; i < imageEncoders.Length; i++)
+			foreach (ImageCodecInfo imageCodecInfo in ImageCodecInfo.GetImageEncoders())
 			{
-				ImageCodecInfo imageCodecInfo = imageEncoders[i];
 				if (imageCodecInfo.MimeType == mimeType)
 				{
 					return imageCodecInfo;
