@@ -20,7 +20,7 @@ namespace Dashboard
         /// At most six pages: six menu buttons of MENU_BUTTON_WIDTH (6 × 105 = 630 px) exactly fill
         /// the 630 px menu panel.
         /// </summary>
-        public static uint MAX_PAGES = (uint)6;
+        public static uint MAX_PAGES = 6;
         /// <summary>
         /// Menu buttons sit side by side at MENU_BUTTON_WIDTH × page index, so the third page's
         /// button starts at 210.
