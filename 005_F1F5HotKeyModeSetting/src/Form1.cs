@@ -46,7 +46,7 @@ namespace F1_F5_HotKeyModeSetting
         public Form1()
         {
             InitializeComponent();
-            AutomationElement FormElement = AutomationElement.FromHandle(this.Handle);
+            AutomationElement.FromHandle(this.Handle);
             initComponent();
             // initVariable must run after InitializeComponent because it reads the menuBtnF*
             // controls it creates.
@@ -381,8 +381,8 @@ namespace F1_F5_HotKeyModeSetting
                 // The pending new key always starts empty, so nothing changes on save unless a key
                 // is picked.
                 mTmpFunctionKey[i] = "";
-                // A stored type of 0 is shown as VK_CODE. Saving then writes VK_CODE for that key.
-                mTmpKeyType[i] = gFunctionKeyType[i] == 0 ? FunctionKeyType.VK_CODE : gFunctionKeyType[i];
+                // A stored type of NONE is shown as VK_CODE. Saving then writes VK_CODE for that key.
+                mTmpKeyType[i] = gFunctionKeyType[i] == FunctionKeyType.NONE ? FunctionKeyType.VK_CODE : gFunctionKeyType[i];
                 mTmpExecuteText[i] = gExecuteText[i];
                 mTmpExecutePorgram[i].sExecuteProgram = gExecutePorgram[i].sExecuteProgram;
                 mTmpExecutePorgram[i].sExecuteParameter = gExecutePorgram[i].sExecuteParameter;
