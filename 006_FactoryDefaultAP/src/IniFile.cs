@@ -40,7 +40,7 @@ namespace FactoryDefaultAP
             StringBuilder temp = new StringBuilder(255);
             // An absent key or file yields an empty string, which the callers' TryParse rejects.
             // Values longer than 254 characters are truncated.
-            int i = GetPrivateProfileString(Section, Key, "", temp, 255, this.path);
+            GetPrivateProfileString(Section, Key, "", temp, 255, this.path);
             return temp.ToString();
         }
     }

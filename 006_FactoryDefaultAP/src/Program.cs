@@ -128,25 +128,25 @@ namespace FactoryDefaultAP
                                                                                                         // Fingerprint, bit 2 always set, bit 3 Digitizer.
                                                                                                         // With the built-in defaults (only Fingerprint on)
                                                                                                         // this gives 0x06.
-                                                                                                        if (iSensorHub == 1) { iValue = (byte)(iValue | (byte)(1)); }
-                                                                                                        if (iFingerprint == 1) { iValue = (byte)(iValue | (byte)(1 << 1)); }
-                                                                                                        iValue = (byte)(iValue | (byte)(1 << 2));
-                                                                                                        if (iDigitizer == 1) { iValue = (byte)(iValue | (byte)(1 << 3)); }
+                                                                                                        if (iSensorHub == 1) { iValue = (byte)(iValue | 1); }
+                                                                                                        if (iFingerprint == 1) { iValue = (byte)(iValue | (1 << 1)); }
+                                                                                                        iValue = (byte)(iValue | (1 << 2));
+                                                                                                        if (iDigitizer == 1) { iValue = (byte)(iValue | (1 << 3)); }
 
                                                                                                         // Register 0xF3 bits: bit 0 WLAN, 1 WWAN, 2 GPS, 3
                                                                                                         // NFC, 4 Bluetooth, 5 FrontCam, 6 RearCam, 7
                                                                                                         // Barcode. With the built-in defaults (only WLAN on)
                                                                                                         // this gives 0x01.
-                                                                                                        if (iWLAN == 1) { iValue2 = (byte)(iValue2 | (byte)(1)); }
-                                                                                                        if (iWWAN == 1) { iValue2 = (byte)(iValue2 | (byte)(1 << 1)); }
-                                                                                                        if (iGPS == 1) { iValue2 = (byte)(iValue2 | (byte)(1 << 2)); }
-                                                                                                        if (iNFC == 1) { iValue2 = (byte)(iValue2 | (byte)(1 << 3)); }
+                                                                                                        if (iWLAN == 1) { iValue2 = (byte)(iValue2 | 1); }
+                                                                                                        if (iWWAN == 1) { iValue2 = (byte)(iValue2 | (1 << 1)); }
+                                                                                                        if (iGPS == 1) { iValue2 = (byte)(iValue2 | (1 << 2)); }
+                                                                                                        if (iNFC == 1) { iValue2 = (byte)(iValue2 | (1 << 3)); }
 
-                                                                                                        if (iBluetooth == 1) { iValue2 = (byte)(iValue2 | (byte)(1 << 4)); }
-                                                                                                        if (iFrontCam == 1) { iValue2 = (byte)(iValue2 | (byte)(1 << 5)); }
+                                                                                                        if (iBluetooth == 1) { iValue2 = (byte)(iValue2 | (1 << 4)); }
+                                                                                                        if (iFrontCam == 1) { iValue2 = (byte)(iValue2 | (1 << 5)); }
 
-                                                                                                        if (iRearCam == 1) { iValue2 = (byte)(iValue2 | (byte)(1 << 6)); }
-                                                                                                        if (iBarcode == 1) { iValue2 = (byte)(iValue2 | (byte)(1 << 7)); }
+                                                                                                        if (iRearCam == 1) { iValue2 = (byte)(iValue2 | (1 << 6)); }
+                                                                                                        if (iBarcode == 1) { iValue2 = (byte)(iValue2 | (1 << 7)); }
 
                                                                                                         // Both registers are written only after every key
                                                                                                         // has validated, so a bad file never leaves the
@@ -257,8 +257,8 @@ namespace FactoryDefaultAP
 
             // Unparsable values fall back to 67 and 80. A speaker value above 100 is taken as 100,
             // since the scalar cannot pass 1.0.
-            if (ushort.TryParse(iniFile.IniReadValue("AUDIO", "Speaker"), out iSpeakerVolume) == false) { iSpeakerVolume = (ushort)67; }
-            if (ushort.TryParse(iniFile.IniReadValue("AUDIO", "MIC"), out iMICVolume) == false) { iMICVolume = (ushort)80; }
+            if (ushort.TryParse(iniFile.IniReadValue("AUDIO", "Speaker"), out iSpeakerVolume) == false) { iSpeakerVolume = 67; }
+            if (ushort.TryParse(iniFile.IniReadValue("AUDIO", "MIC"), out iMICVolume) == false) { iMICVolume = 80; }
 
             // Percent to scalar: 67 becomes 0.67.
             mmDevice.AudioEndpointVolume.MasterVolumeLevelScalar = (float)Math.Min(iSpeakerVolume, (ushort)100) / 100;
@@ -269,7 +269,7 @@ namespace FactoryDefaultAP
             {
                 // The percentage scales the line's own maximum: if VolumeMax is 65535 and MIC is
                 // 80, the volume is 52428.
-                recLines[0].Volume = (int)((float)recLines[0].VolumeMax * ((float)iMICVolume / 100));
+                recLines[0].Volume = (int)(recLines[0].VolumeMax * ((float)iMICVolume / 100));
             }
         }
 
@@ -280,8 +280,8 @@ namespace FactoryDefaultAP
             byte iPanelDfltBrightness, iHotkeyDfltBrightness;
             // byte.TryParse rejects anything outside 0..255 and falls back to level 4. The value
             // is passed to the hardware without any further range check.
-            if (byte.TryParse(iniFile.IniReadValue("BRIGHTNESS", "Panel"), out iPanelDfltBrightness) == false) { iPanelDfltBrightness = (byte)4; }
-            if (byte.TryParse(iniFile.IniReadValue("BRIGHTNESS", "Hotkey"), out iHotkeyDfltBrightness) == false) { iHotkeyDfltBrightness = (byte)4; }
+            if (byte.TryParse(iniFile.IniReadValue("BRIGHTNESS", "Panel"), out iPanelDfltBrightness) == false) { iPanelDfltBrightness = 4; }
+            if (byte.TryParse(iniFile.IniReadValue("BRIGHTNESS", "Hotkey"), out iHotkeyDfltBrightness) == false) { iHotkeyDfltBrightness = 4; }
 
             SetPanelBrightness(iPanelDfltBrightness);
             SetHotkeyBrightness(iHotkeyDfltBrightness);
