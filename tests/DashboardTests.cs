@@ -138,7 +138,7 @@ namespace Tests
             File.WriteAllText(modules, "<root><Modules><Module VEN=\"VEN_168C\" DEV=\"DEV_003E\" DisplayName=\"Atheros\" /><Module VEN=\"VEN_8086\" DEV=\"DEV_003E\" DisplayName=\"Intel\" /></Modules></root>");
             box.SetState("wmi.xml", "<wmi><Win32_NetworkAdapter Name=\"Wi-Fi\" PNPDeviceID=\"" + adapterId + "\" /></wmi>");
             Type info = typeof(Information.InformationControl).Assembly.GetType("Information.WLANModuleInfo");
-            info.GetField("LAYOUT_XML", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, modules);
+            info.GetField("MODULE_XML", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, modules);
             string text = null;
             // As the Control Center's usercontrol widget makes it.
             Ui.Run(() => text = ((UserControl)Activator.CreateInstance(typeof(Information.InformationControl))).Controls[0].Text);

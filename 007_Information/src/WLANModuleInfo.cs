@@ -13,7 +13,7 @@ namespace Information
         /// <summary>
         /// The module list is resolved against the executable's folder, not the working directory.
         /// </summary>
-        private static string LAYOUT_XML = Application.StartupPath + "\\UserControl\\module.xml";
+        private static string MODULE_XML = Application.StartupPath + "\\UserControl\\module.xml";
 
         public string Name { get; private set; }
 
@@ -32,19 +32,19 @@ namespace Information
             System.Collections.Generic.List<WLANModule> wlanModuleList = new System.Collections.Generic.List<WLANModule>();
             try
             {
-                xmlDoc.Load(LAYOUT_XML);
+                xmlDoc.Load(MODULE_XML);
 
                 XmlNode root = xmlDoc.SelectSingleNode("/root/Modules");
 
                 foreach (XmlNode node in root.ChildNodes)
                 {
-                    string DEN = node.Attributes["DEV"].Value;
+                    string DEV = node.Attributes["DEV"].Value;
                     string VEN = node.Attributes["VEN"].Value;
                     string DisplayName = node.Attributes["DisplayName"].Value;
 
                     WLANModule item = new WLANModule()
                     {
-                        DEN = DEN,
+                        DEV = DEV,
                         VEN = VEN,
                         DisplayName = DisplayName
                     };
@@ -68,7 +68,7 @@ namespace Information
             // earlier.
             foreach (WLANModule item in wlanModuleList)
             {
-                if (GetWLANModuleName(item.VEN, item.DEN))
+                if (IsWLANModulePresent(item.VEN, item.DEV))
                 {
                     wlanModuleName = item.DisplayName;
                     break;
@@ -77,19 +77,19 @@ namespace Information
             return wlanModuleName;
         }
 
-        private bool GetWLANModuleName(string VEN, string DEV)
+        private bool IsWLANModulePresent(string VEN, string DEV)
         {
             // Every call queries all network adapters again, once per candidate module.
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select * from Win32_NetworkAdapter");
 
-            foreach (ManagementObject OO in searcher.Get())
+            foreach (ManagementObject adapter in searcher.Get())
             {
                 // Adapters without a PNPDeviceID are skipped.
-                if (OO.Properties["PNPDeviceID"].Value != null)
+                if (adapter.Properties["PNPDeviceID"].Value != null)
                 {
                     // Both identifiers only need to appear somewhere in the ID, so short values
                     // can match more than one adapter.
-                    if (OO.Properties["PNPDeviceID"].Value.ToString().Contains(VEN) && OO.Properties["PNPDeviceID"].Value.ToString().Contains(DEV))
+                    if (adapter.Properties["PNPDeviceID"].Value.ToString().Contains(VEN) && adapter.Properties["PNPDeviceID"].Value.ToString().Contains(DEV))
                     {
                         return true;
                     }
@@ -101,7 +101,7 @@ namespace Information
         public class WLANModule
         {
             public string VEN { get; set; }
-            public string DEN { get; set; }
+            public string DEV { get; set; }
             public string DisplayName { get; set; }
         }
     }
