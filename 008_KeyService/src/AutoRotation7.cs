@@ -270,7 +270,7 @@ namespace Key_Service
                                     }
 
                                     dm.dmDisplayOrientation = DMDO_270;
-                                    int iRet = ChangeDisplaySettings(ref dm, 0);
+                                    ChangeDisplaySettings(ref dm, 0);
                                 }
                                 else if ((fAcc_Y > 0.75) && (dm.dmDisplayOrientation != DMDO_180))
                                 {
@@ -280,7 +280,7 @@ namespace Key_Service
                                     }
 
                                     dm.dmDisplayOrientation = DMDO_180;
-                                    int iRet = ChangeDisplaySettings(ref dm, 0);
+                                    ChangeDisplaySettings(ref dm, 0);
 
                                 }
                                 else if ((fAcc_X > 0.75) && (dm.dmDisplayOrientation != DMDO_90))
@@ -291,7 +291,7 @@ namespace Key_Service
                                     }
 
                                     dm.dmDisplayOrientation = DMDO_90;
-                                    int iRet = ChangeDisplaySettings(ref dm, 0);
+                                    ChangeDisplaySettings(ref dm, 0);
 
                                 }
                                 else if ((fAcc_Y < -0.75) && (dm.dmDisplayOrientation != DMDO_DEFAULT))
@@ -302,7 +302,7 @@ namespace Key_Service
                                     }
 
                                     dm.dmDisplayOrientation = DMDO_DEFAULT;
-                                    int iRet = ChangeDisplaySettings(ref dm, 0);
+                                    ChangeDisplaySettings(ref dm, 0);
                                 }
                             }
                         }
@@ -374,7 +374,6 @@ namespace Key_Service
         //Called when sensor data is available.
         public void DataUpdatedHandler(Sensor sensor, SensorDataReport newData)
         {
-            string x = sensor.SensorID.ToString();
             IDictionary<PropertyKey, object> values = newData.GetDataFields();
 
             foreach (KeyValuePair<PropertyKey, object> pair in values)

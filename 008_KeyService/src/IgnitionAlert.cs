@@ -142,7 +142,6 @@ namespace Key_Service
 
         private void Shutdown()
         {
-            ManagementBaseObject mboShutdown = null;
             ManagementClass mcWin32 = new ManagementClass("Win32_OperatingSystem");
             mcWin32.Get();
 
@@ -156,8 +155,8 @@ namespace Key_Service
             mboShutdownParams["Reserved"] = "0";
             foreach (ManagementObject manObj in mcWin32.GetInstances())
             {
-                mboShutdown = manObj.InvokeMethod("Win32Shutdown",
-                                               mboShutdownParams, null);
+                manObj.InvokeMethod("Win32Shutdown",
+                                   mboShutdownParams, null);
             }
         }
 

@@ -49,7 +49,6 @@ namespace Windows7.Sensors
         string seen;
 
         public Guid TypeID { get { return AccelerometerType; } }
-        public Guid SensorID { get { return new Guid("00000000-0000-0000-0000-000000000001"); } }
 
         public event SensorDataUpdatedEventHandler DataUpdated
         {
