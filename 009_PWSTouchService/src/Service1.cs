@@ -69,23 +69,13 @@ namespace PWSTouchService
         
         protected override void OnStart(string[] args)
         {
-            try
-            {
-                // The native library is set up before the polling thread starts, so no Get or Set
-                // call runs uninitialised.
-                TouchModeINITIALIZE();
-                doWork = true;
-                thread = new Thread(DoWork);
-                thread.Start();
-            }
-            catch (Exception ex)
-            {
-                // A library that fails to load stops the start, so the service is not reported
-                // running while it does nothing.
-                throw;
-            }
-            
-
+            // The native library is set up before the polling thread starts, so no Get or Set
+            // call runs uninitialised. A library that fails to load stops the start, so the
+            // service is not reported running while it does nothing.
+            TouchModeINITIALIZE();
+            doWork = true;
+            thread = new Thread(DoWork);
+            thread.Start();
         }
 
         protected override void OnStop()
