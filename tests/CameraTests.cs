@@ -156,9 +156,11 @@ namespace Tests
             Directory.Delete(Dir("Video"), true);
             File.WriteAllText(Dir("Video"), "");
             Click(3);
-            // The message box says why; its OK is clicked.
-            Match ok = null;
-            Assert.True(Ui.Within(10000, () => (ok = Regex.Match(Windows(), @"""OK"": \(\)\s+\d+x\d+\+\d+\+\d+\s+\+(\d+)\+(\d+)")).Success), "no message");
+            // The message box says why; its OK is clicked once the box has moved to its place.
+            string okButton = @"""OK"": \(\)\s+\d+x\d+\+\d+\+\d+\s+\+(\d+)\+(\d+)";
+            Assert.True(Ui.Within(10000, () => Regex.IsMatch(Windows(), okButton)), "no message");
+            Thread.Sleep(1000);
+            Match ok = Regex.Match(Windows(), okButton);
             Ui.X("mousemove " + (int.Parse(ok.Groups[1].Value) + 40) + " " + (int.Parse(ok.Groups[2].Value) + 10) + " click 1");
             Thread.Sleep(1000);
             // The snapshot button works again.
