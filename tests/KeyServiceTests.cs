@@ -51,20 +51,35 @@ namespace Tests
             Assert.True(Ui.Within(5000, () => box.StateValue("volume", "speaker") == "0.7"));
         }
 
-        [Fact]
-        public void F3StartsTheIgnitionCountdownThatEndsInShutdown()
+        /// <summary>Starts the service with the ignition off, presses F3 and returns the alert once it shows.</summary>
+        Form IgnitionAlert(string minutes)
         {
             Port("80,F0", "00");
             Port("FB", "01");
-            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Advantech\Ignition", "CountDownTime", "0.05");
+            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Advantech\Ignition", "CountDownTime", minutes);
             Start();
             Key(114);
             var alert = (Form)Ui.Field(service, "mIgnitionAlert");
             Assert.True(Ui.Within(3000, () => Ui.Get(alert, () => alert.Visible)));
+            return alert;
+        }
+
+        [Fact]
+        public void F3StartsTheIgnitionCountdownThatEndsInShutdown()
+        {
+            var alert = IgnitionAlert("0.05");
             Assert.True(Ui.Within(10000, () => File.Exists(Path.Combine(box.State, "shutdown"))));
             Assert.Equal("Win32Shutdown Flags=1", File.ReadAllLines(Path.Combine(box.State, "shutdown"))[0]);
             Key(113);
             Assert.True(Ui.Within(3000, () => !Ui.Get(alert, () => alert.Visible)));
+        }
+
+        [Fact]
+        public void ClosingTheServiceEndsTheIgnitionCountdown()
+        {
+            var countdown = (Thread)Ui.Field(IgnitionAlert("1"), "mCoundDownThread");
+            Ui.Close(service);
+            Assert.True(countdown.Join(3000));
         }
 
         /// <summary>Whether a balloon with the text shows within five seconds.</summary>

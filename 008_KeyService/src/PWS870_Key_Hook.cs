@@ -418,6 +418,7 @@ namespace Key_Service
             brightnessOSD.Show();
             brightnessOSD.Close();
             autoRatation7.StopThread();
+            mIgnitionAlert.StopAlert();
             // Under Mono the tray icon is not disposed with the form; its finalizer then holds the exit.
             notifyIcon1.Visible = false;
 
