@@ -45,7 +45,9 @@ namespace Tests
             Ui.Do(form, () => Ui.Control<RadioButton>(form, "radioButtonProgram").Checked = true);
             Assert.True(Ui.Get(form, () => Ui.Control<Button>(form, "buttonOpenFile").Enabled));
             Assert.False(Ui.Get(form, () => Ui.Control<Button>(form, "buttonChangeKey").Enabled));
-            // "..." opens the file dialog; the path is typed into it as a user would.
+            // "..." opens the file dialog; the path is typed into it as a user would. Mono's dialog would
+            // open in the last folder saved under HOME, and one since deleted stops it with an error box.
+            Ui.Do(form, () => ((OpenFileDialog)Ui.Field(form, "openFileDialog1")).InitialDirectory = box.Dir);
             form.BeginInvoke(new Action(() => Ui.Control<Button>(form, "buttonOpenFile").PerformClick()));
             Ui.PointAt("DialogForm");
             Ui.X("type --delay 20 \"" + program + "\"");
